@@ -19,7 +19,7 @@ using System.Runtime.InteropServices;
 using System.Reflection;
 using Microsoft.Win32;
 using Microsoft.WindowsInstaller;
-using Microsoft.Cabinet;
+using Microsoft.Cab;
 using System.Windows.Forms;
 
 namespace Microsoft.DDPatch
