@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using SharpUI.Input;
 
 namespace Cataloguer
 {

@@ -12,7 +12,6 @@ namespace Cataloguer
 	using CrystalDecisions.Shared;
 	using CrystalDecisions.Windows;
 	using CrystalDecisions.CrystalReports.Engine;
-	using CrystalDecisions.ReportSource;
 	using System.Timers;
 	using System.Drawing.Printing; 
 	using Microsoft.VisualBasic.Compatibility;

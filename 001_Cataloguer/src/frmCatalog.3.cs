@@ -20,7 +20,6 @@ using System.Drawing.Printing;
 using CrystalDecisions.Shared;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.CrystalReports;
-using CrystalDecisions.CrystalReports.ViewerObjectModel;
 
 #pragma warning disable 612, 618
 namespace Cataloguer

@@ -21,7 +21,6 @@ using System.ComponentModel.Design;
 using CrystalDecisions.CrystalReports;
 using CrystalDecisions.Windows.Forms;
 using CrystalDecisions.Shared;
-using CrystalDecisions.ReportSource;
 
 namespace Cataloguer
 {

@@ -5,7 +5,6 @@
  * bubble-sorted before being added.
  */
 using System.Windows.Forms;
-using DataDynamics.SharpUI.Shared;
 using DataDynamics.SharpUI.Input;
 
 namespace Cataloguer

@@ -19,8 +19,6 @@ using DataDynamics.SharpUI.Input;
 using vbAccelerator.Components.ListBox;
 
 using Cataloguer.Components;
-using Cataloguer.Input;
-using Cataloguer.Imaging;
 
 namespace Cataloguer {
 	public partial class frmCatalog : System.Windows.Forms.Form {
