@@ -641,6 +641,8 @@ namespace Cataloguer
 			this.dataGrid1.Name = "dataGrid1";
 			this.dataGrid1.Size = new System.Drawing.Size(3, 0);
 			this.dataGrid1.TabIndex = 3;
+			// The empty grid takes no focus: Mono's DataGrid fails on leaving focus without a data source.
+			this.dataGrid1.Visible = false;
 			// 
 			// l_dAttribute2
 			// 
