@@ -1504,7 +1504,8 @@ namespace Cataloguer
             // the closing text, because ShowSplashScreen skips it when expired.
             if (Workspace.Config.EvaluationExpired == true)
             {
-                this.Close();
+                // Closed once the window is up: Mono cannot show a form that closed in its Load.
+                this.BeginInvoke(new MethodInvoker(this.Close));
                 return;
             }
 
@@ -1514,7 +1515,7 @@ namespace Cataloguer
                 // Close so the closing handler skips the splash.
                 Workspace.HandleError(Cataloguer.Workspace.Config.LastException, "initialising application");
                 AppInitError = true;
-                this.Close();
+                this.BeginInvoke(new MethodInvoker(this.Close));
                 return;
             }
 
