@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Cataloguer;
+using Xunit;
 
 namespace Tests
 {
@@ -16,6 +17,8 @@ namespace Tests
 		protected readonly string Folder = PatchRunner.TempFolder();
 		protected readonly string Pictures;
 		frmMain main;
+		// Closes, after a second, any window that a test did not expect, so that no test hangs on it.
+		readonly Ui unexpected = new Ui(form => DialogResult.Cancel, 1000);
 
 		// An exception that escapes an event handler of the program; the test fails on it.
 		static Exception uiError;
@@ -87,6 +90,8 @@ namespace Tests
 			if (main != null && !main.IsDisposed)
 				using (new Ui())
 					main.Close();
+			unexpected.Dispose();
+			Assert.Empty(unexpected.Shown);
 		}
 	}
 }

@@ -11,7 +11,7 @@ namespace Tests
 	public sealed class Ui : IDisposable
 	{
 		readonly Timer timer = new Timer { Interval = 50 };
-		readonly HashSet<Form> answered = new HashSet<Form>();
+		static readonly HashSet<Form> answered = new HashSet<Form>();
 		public readonly List<string> Shown = new List<string>();
 		public Func<Form, DialogResult> Answer;
 
@@ -19,9 +19,10 @@ namespace Tests
 		{
 		}
 
-		public Ui(Func<Form, DialogResult> answer)
+		public Ui(Func<Form, DialogResult> answer, int interval = 50)
 		{
 			Answer = answer;
+			timer.Interval = interval;
 			timer.Tick += delegate
 			{
 				foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !answered.Contains(f)).ToArray())
