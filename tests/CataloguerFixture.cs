@@ -18,7 +18,7 @@ namespace Tests
 		protected readonly string Pictures;
 		frmMain main;
 		// Closes, after a second, any window that a test did not expect, so that no test hangs on it.
-		readonly Ui unexpected = new Ui(form => DialogResult.Cancel, 1000);
+		readonly Ui unexpected = new Ui(form => DialogResult.Cancel, 1);
 
 		// An exception that escapes an event handler of the program; the test fails on it.
 		static Exception uiError;

@@ -19,14 +19,19 @@ namespace Tests
 		{
 		}
 
-		public Ui(Func<Form, DialogResult> answer, int interval = 50)
+		// Patience is how long a window stays open before this answers it.
+		public Ui(Func<Form, DialogResult> answer, double patience = 0)
 		{
 			Answer = answer;
-			timer.Interval = interval;
+			var seen = new Dictionary<Form, DateTime>();
 			timer.Tick += delegate
 			{
 				foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !answered.Contains(f)).ToArray())
 				{
+					if (!seen.ContainsKey(form))
+						seen[form] = DateTime.Now;
+					if ((DateTime.Now - seen[form]).TotalSeconds < patience)
+						continue;
 					Shown.Add(Text(form));
 					var result = Answer(form);
 					if (result != DialogResult.None)
@@ -65,12 +70,15 @@ namespace Tests
 			return Press(dialog, b => b.Text.Contains("Open") || b.Text.Contains("Save"));
 		}
 
-		// Presses a button of a window once the answering tick is over, so that a window the press
-		// opens is answered too.
+		static readonly HashSet<Button> pressed = new HashSet<Button>();
+
+		// Presses a button of a window, once, after the answering tick is over, so that a window the
+		// press opens is answered too.
 		public static DialogResult Press(Form form, Func<Button, bool> which)
 		{
 			var button = All<Button>(form).First(which);
-			form.BeginInvoke(new MethodInvoker(button.PerformClick));
+			if (pressed.Add(button))
+				form.BeginInvoke(new MethodInvoker(button.PerformClick));
 			return DialogResult.None;
 		}
 

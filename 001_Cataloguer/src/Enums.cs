@@ -7,8 +7,7 @@ namespace Cataloguer
 	public enum FormModes
 	{
 		Capturing,
-		Searching,
-		PictureMapper
+		Searching
 	}
 
 	/// <summary>
@@ -17,8 +16,6 @@ namespace Cataloguer
 	public enum CurrentViews
 	{
 		ThumbnailView,
-		PictureProperties,
-		ImageList,
-		CurrentView
+		PictureProperties
 	}
 }

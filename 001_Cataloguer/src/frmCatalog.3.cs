@@ -305,7 +305,8 @@ namespace Cataloguer
 
         /// <summary>
         /// &amp;&amp; binds tighter than ||, so a file is shown when both its category and
-        /// subcategory equal the filter, or always in PictureMapper mode. Appending "" turns a null
+        /// subcategory equal the filter, or always outside capturing mode, where a search has chosen
+        /// the files and the tree is hidden. Appending "" turns a null
         /// filter into an empty string. With no category chosen, only files whose category and
         /// subcategory are empty strings match.
         /// </summary>
@@ -315,7 +316,7 @@ namespace Cataloguer
             {
                 if ((string)File.Category == FilterCategory + ""
                     && File.SubCategory == FilterSubCategory + ""
-                    || FormMode == FormModes.PictureMapper)
+                    || FormMode != FormModes.Capturing)
                 {
                     string FileName = File.FileName;
 
@@ -329,7 +330,7 @@ namespace Cataloguer
                     {
                         // A file missing from disk still gets a placeholder image, so every list
                         // item has its own image index.
-                        ImageList.Images.Add(new Bitmap(Environment.SystemDirectory.ToString() + @"\NORRALIN\Cataloguer\no_image_available.jpg"));
+                        ImageList.Images.Add(new Bitmap(NoImage.FileName));
                     }
 
                     ListViewItem item = new ListViewItem();
@@ -940,7 +941,7 @@ namespace Cataloguer
             {
                 foreach (ListViewItem item in ibImageBrowser.SelectedItems)
                 {
-                    File file = (File)Catalog.Files[(File)item.Tag];
+                    File file = (File)Catalog.Files[(string)item.Tag];
                     SelectedFile = null;
                     file.Remove();
                 }

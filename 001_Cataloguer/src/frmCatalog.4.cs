@@ -319,7 +319,7 @@ namespace Cataloguer
 			int iCounter = 0;
 			frmSlideShow FrmSlideShow = new frmSlideShow();
 			
-			if(this.CurrentView == CurrentViews.ImageList)
+			if(this.CurrentView == CurrentViews.ThumbnailView)
 			{
 				if(lvImages.SelectedItems.Count > 0)
 				{
@@ -428,7 +428,7 @@ namespace Cataloguer
 				{
 					foreach(System.Windows.Forms.ListViewItem SelectedImage in ibImageBrowser.SelectedItems)
 					{
-						File FileItem = (File)this.Catalog.Files[(File)SelectedImage.Tag];
+						File FileItem = (File)this.Catalog.Files[(string)SelectedImage.Tag];
 						FrmSlideShow.AddPicture(FileItem.FileName);	
 						iCounter++;
 					}
@@ -530,14 +530,14 @@ namespace Cataloguer
 		public void PreviewPicture()
 		{
 			frmViewImage frmView= null;
-			if(this.CurrentView == CurrentViews.ImageList)
+			if(this.CurrentView == CurrentViews.ThumbnailView)
 			{
 				if(lvImages.SelectedItems.Count >0)
 				{
 					frmView = new frmViewImage();
 					
 					// In the image list view, the Tag is also a file path. A missing file shows a
-					// placeholder image from a folder under the system directory.
+					// placeholder image from the program's folder.
 					if(System.IO.File.Exists((string)lvImages.SelectedItems[0].Tag))
 					{
 						Bitmap bMpNew = new Bitmap((string)lvImages.SelectedItems[0].Tag);
@@ -552,7 +552,7 @@ namespace Cataloguer
 					}
 					else 
 					{
-						frmView.pictureBox1.Image = new Bitmap(Environment.SystemDirectory.ToString() + "\\NORRALIN\\Cataloguer\\no_image_available.jpg");
+						frmView.pictureBox1.Image = new Bitmap(NoImage.FileName);
 					}
 					
 				}
@@ -704,7 +704,7 @@ namespace Cataloguer
 		private void menuItem4_Click_1(object sender, System.EventArgs e)
 		{
 			int iItemsCount=0;
-			if(CurrentView == CurrentViews.ImageList)
+			if(CurrentView == CurrentViews.ThumbnailView)
 			{
 				iItemsCount=lvImages.Items.Count;
 			}
@@ -722,7 +722,7 @@ namespace Cataloguer
 				return;
 			}
 			
-			if(CurrentView == CurrentViews.ImageList)
+			if(CurrentView == CurrentViews.ThumbnailView)
 			{
 				foreach(ListViewItem SelectedImage in lvImages.Items)
 				{
@@ -737,7 +737,7 @@ namespace Cataloguer
 			{
 				foreach(ListViewItem SelectedImage in ibImageBrowser.Items)
 				{
-					File FileItem = (File)this.Catalog.Files[(File)SelectedImage.Tag];
+					File FileItem = (File)this.Catalog.Files[(string)SelectedImage.Tag];
 					SelectedFile = null;
 					FileItem.Remove();
 				}
@@ -813,7 +813,7 @@ namespace Cataloguer
 		private void ImagePrintDocument_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
 		{
 			System.Drawing.Bitmap SelectedImage;
-			if(CurrentView == CurrentViews.ImageList)
+			if(CurrentView == CurrentViews.ThumbnailView)
 			{
 				if(lvImages.SelectedItems.Count > 0)
 				{
@@ -823,9 +823,8 @@ namespace Cataloguer
 					}
 					else
 						{
-							// Here the placeholder is loaded by a path relative to the current
-							// directory, not from the system directory used by the preview.
-							SelectedImage = new Bitmap("no_image_available.jpg");
+							// The placeholder that ships in the program's folder.
+							SelectedImage = new Bitmap(NoImage.FileName);
 						}
 					e.Graphics.DrawImage(SelectedImage, 10, 10, SelectedImage.Width, SelectedImage.Height);
 				}

@@ -19,7 +19,7 @@ namespace Cataloguer
 			if (bPrintOneLabel)
 			{
 				// Outside this view no picture is added, yet the window still opens below.
-				if (CurrentView == CurrentViews.CurrentView)
+				if (CurrentView == CurrentViews.ThumbnailView)
 				{
 					if (lvImages.SelectedItems.Count == 0)
 					{

@@ -1011,12 +1011,12 @@ namespace Cataloguer
 			this.ctlPrintPreview.StartPage = 0;
 			
 			Bitmap objBitmap;
-			// A missing image file is replaced by a placeholder picture from the system directory,
+			// A missing image file is replaced by a placeholder picture from the program's folder,
 			// so every queued file still gets a page.
 			if (System.IO.File.Exists(((File)this.FileList[this.intFileListCounter]).FileName))
 				objBitmap = new Bitmap(((File)this.FileList[this.intFileListCounter]).FileName);
 			else
-				objBitmap = new Bitmap(System.Environment.SystemDirectory.ToString() + "\\NORRALIN\\Cataloguer\\no_image_available.jpg");
+				objBitmap = new Bitmap(NoImage.FileName);
 			
 			int intWidth = objBitmap.Width;
 			int intHeight = objBitmap.Height;
