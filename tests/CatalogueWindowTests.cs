@@ -53,10 +53,13 @@ namespace Tests
 			Assert.Equal("Birds", root.Text);
 			Assert.Equal("Birds/Owls", root.Nodes[0].Text + "/" + root.Nodes[0].Nodes[0].Text);
 			Assert.Equal(new[] { "yellow.png" }, Shown());
+			Assert.Equal("/", window.SelectedCategory + "/" + window.SelectedSubCategory);
 			tree.SelectedNode = root.Nodes[0];
 			Assert.Equal(new[] { "green.jpg" }, Shown());
+			Assert.Equal("Birds/", window.SelectedCategory + "/" + window.SelectedSubCategory);
 			tree.SelectedNode = root.Nodes[0].Nodes[0];
 			Assert.Equal(new[] { "red.jpg" }, Shown());
+			Assert.Equal("Birds/Owls", window.SelectedCategory + "/" + window.SelectedSubCategory);
 			using (var ui = new Ui())
 			{
 				Ui.Call(window, "mnuRefresh_Click", this, EventArgs.Empty);
@@ -226,6 +229,61 @@ namespace Tests
 			Ui.Call(window, "mnuXLarge_Click", this, EventArgs.Empty);
 			Assert.Equal(108, pictures.LargeImageList.ImageSize.Width);
 			Assert.Equal(new[] { "green.jpg" }, Shown());
+		}
+	
+		[Fact]
+		public void MultiLineFieldsPushTheRowsBelowThemDown()
+		{
+			foreach (var name in new[] { "sAttribute2", "sAttribute4" })
+			{
+				var field = (Field)window.Catalog.Fields[name];
+				field.MultiLine = true;
+				Assert.True(field.Save());
+			}
+			((Field)window.Catalog.Fields["sAttribute3"]).MultiLine = false;
+			Ui.Call(window, "LoadFields");
+			Assert.Equal(new[] { 98, 145, 172, 219, 246 }, new[] { "l_sAttribute2", "l_sAttribute3", "l_sAttribute4", "l_sAttribute5", "l_sAttribute6" }.Select(n => Control<Label>(n).Top));
+			Assert.Equal(217, Control<TextBox>("t_sAttribute5").Top);
+			Assert.True(Control<TextBox>("t_sAttribute4").Multiline);
+		}
+
+		[Fact]
+		public void FilesLoadByCategoryAndSubcategory()
+		{
+			var files = window.Catalog.Files;
+			files.LoadEnum("Birds", "Owls");
+			Assert.Equal(new[] { "red.jpg" }, files.Keys.Cast<string>().Select(Path.GetFileName));
+			files.LoadEnum("Birds", null);
+			Assert.Equal(new[] { "green.jpg", "red.jpg" }, files.Keys.Cast<string>().Select(Path.GetFileName).OrderBy(n => n));
+			window.Catalog.Filter = "fil_category=''";
+			files.LoadEnum();
+			Assert.Equal(new[] { "yellow.png" }, files.Keys.Cast<string>().Select(Path.GetFileName));
+		}
+
+		[Fact]
+		public void FilterTextWritesEachFieldTypeAndRefusesBadValues()
+		{
+			Func<string, Field> field = name => (Field)window.Catalog.Fields[name];
+			var june = "#" + new DateTime(2004, 6, 1) + "#";
+			Assert.Equal(new[] { "dAttribute1 >" + june, "dAttribute1 =" + june, "dAttribute1 <" + june },
+				new[] { field("dAttribute1").FilterText(">", "2004-06-01"), field("dAttribute1").FilterText("=", "2004 June 1"), field("dAttribute1").FilterText("<", "2004/Jun/1") });
+			Assert.Equal("sAttribute1 like'%O''Neil%%%'", field("sAttribute1").FilterText("like", "O'Neil%"));
+			Assert.Equal("sAttribute2 ='O''Neil'", field("sAttribute2").FilterText("=", "O'Neil"));
+			Assert.Equal("iAttribute1 >=42", field("iAttribute1").FilterText(">=", " 4 2"));
+			Assert.Equal("bAttribute1 =true", field("bAttribute1").FilterText("=", "1"));
+			Assert.Equal("bAttribute2 <>false", field("bAttribute2").FilterText("<>", "0"));
+			Assert.Equal("mAttribute1 <" + 12.5, field("mAttribute1").FilterText("<", 12.5.ToString()));
+			using (var ui = new Ui())
+			{
+				Assert.Null(field("dAttribute1").FilterText("like", "2004 1 1"));
+				Assert.Null(field("iAttribute1").FilterText("=", "many"));
+				Assert.Null(field("bAttribute1").FilterText("=", "2"));
+				Assert.Null(field("bAttribute1").FilterText(">", "1"));
+				Assert.Null(field("mAttribute1").FilterText("=", "cheap"));
+				Assert.Equal(new[] { "The LIKE operator cannot be used for Date taken.", "many is not a number.", "Specify either 1 or 0 for field Favourite. 2 is not allowed.",
+					"Specify either = or <> as operator. Operator > is not allowed for Yes/No fields.", "cheap is not a valid amount." },
+					ui.Shown.Select(s => s.Substring(s.IndexOf(":\r\n\r\n") + 5)));
+			}
 		}
 	}
 }
