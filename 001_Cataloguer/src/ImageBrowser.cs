@@ -127,17 +127,8 @@ namespace Cataloguer.Components
 			if (Picture == null)
 				return Item.Text;
 			StringBuilder Text = new StringBuilder();
-			foreach (string Name in new string[] { "sAttribute1", "sAttribute2", "sAttribute3", "sAttribute4", "sAttribute5", "sAttribute6",
-				"iAttribute1", "iAttribute2", "iAttribute3", "iAttribute4", "mAttribute1", "mAttribute2",
-				"bAttribute1", "bAttribute2", "dAttribute1", "dAttribute2", "xAttribute1" })
-			{
-				Field Field = (Field)Catalog.Fields[Name];
-				if (Field != null && Field.Used)
-				{
-					object Value = typeof(File).GetField(Name).GetValue(Picture);
-					Text.AppendLine(Field.FriendlyName + ": " + (Value is DateTime ? ((DateTime)Value).ToShortDateString() : Value));
-				}
-			}
+			foreach (var Value in CatalogueFields.Used(Catalog, Picture))
+				Text.AppendLine(Value.Key + ": " + Value.Value);
 			return Text.ToString();
 		}
 

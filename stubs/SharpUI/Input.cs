@@ -27,7 +27,7 @@ namespace DataDynamics.SharpUI.Input
 			set { base.ImageAlign = value == ImageAlignment.Left ? ContentAlignment.MiddleLeft : ContentAlignment.MiddleCenter; }
 		}
 
-		public bool IsDefault
+		public new bool IsDefault
 		{
 			set { NotifyDefault(value); }
 		}
