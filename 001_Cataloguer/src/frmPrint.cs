@@ -429,7 +429,8 @@ namespace Cataloguer
 					MessageBox.Show("There are no report fields selected for printing a report. Please select the data fields to print in the report from the Catalogue Properties window before attempting to print the report, and retry.", "Error occured while loading report", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				else
 					MessageBox.Show("There are no report fields selected for printing labels. Please select the data fields to print in the report from the Catalogue Properties window before attempting to print the report, and retry.", "Error occured while loading labels report", MessageBoxButtons.OK, MessageBoxIcon.Information);
-				base.Close();
+				// Closed once the window is up: Mono cannot show a form that closed in its Load.
+				this.BeginInvoke(new MethodInvoker(this.Close));
 				return;
 			}
 			
@@ -442,7 +443,7 @@ namespace Cataloguer
 					MessageBox.Show("There are no images selected for printing a report. Please select one or more images in the Catalogue before attempting to print the report, and retry.", "Error occured while loading report", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				else
 					MessageBox.Show("There are no images selected for printing labels. Please select one or more images in the Catalogue before attempting to print the labels, and retry.", "Error occured while loading labels report", MessageBoxButtons.OK, MessageBoxIcon.Information);
-				this.Close();
+				this.BeginInvoke(new MethodInvoker(this.Close));
 				return;
 			}
 			
@@ -894,9 +895,9 @@ namespace Cataloguer
 			{
 				if (System.IO.File.Exists(objFile.FileName))
 				{
-					// The temp name includes fil_id, so each file gets its own BMP in the TEMP
-					// directory.
-					string bmpFileName = System.Environment.GetEnvironmentVariable("TEMP") + "\\NORRALIN_Cataloguer_" + objFile.fil_id + ".bmp";
+					// The temp name includes fil_id, so each file gets its own BMP in the system's
+					// temporary folder.
+					string bmpFileName = Path.Combine(Path.GetTempPath(), "NORRALIN_Cataloguer_" + objFile.fil_id + ".bmp");
 					// Loading into a Bitmap and saving it as BMP turns whatever format the source
 					// has into BMP bytes.
 					Bitmap objThumbnail = new Bitmap(objFile.FileName);
@@ -965,6 +966,9 @@ namespace Cataloguer
 			this.intFileListCounter = 0;
 			this.intTotalPages = 0;
 			this.dlgPrint.Document = docPrint;
+			// Mono's preview control leaves the document printing into a preview, so the printer's
+			// controller is set again.
+			this.docPrint.PrintController = new PrintControllerWithStatusDialog(new StandardPrintController());
 			if (this.dlgPrint.ShowDialog() == DialogResult.OK)
 				this.docPrint.Print();
 		}

@@ -1,11 +1,17 @@
 /*
  * STAND-IN for Crystal Reports, the report engine and viewer these machines lack: the members the
  * Cataloguer calls. A report keeps the parameter values applied to its declared parameter fields
- * and the DataSet given to SetDataSource.
+ * and the DataSet given to SetDataSource. The viewer shows the bound report plainly: its title, its
+ * parameter values, and for each row of the fil_files table the values of the fields that the
+ * Field1..FieldN parameters name, with the row's picture from fil_bitmaps where there is one; its
+ * Print button prints what it shows.
  */
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace CrystalDecisions.Shared
@@ -61,6 +67,11 @@ namespace CrystalDecisions.CrystalReports.Engine
 				fields[name] = new ParameterFieldDefinition(name);
 		}
 
+		internal bool Declares(string name)
+		{
+			return fields.ContainsKey(name);
+		}
+
 		public ParameterFieldDefinition this[string name]
 		{
 			get
@@ -114,10 +125,126 @@ namespace CrystalDecisions.CrystalReports.Engine
 
 namespace CrystalDecisions.Windows.Forms
 {
+	using CrystalDecisions.CrystalReports.Engine;
+
 	public class CrystalReportViewer : Control
 	{
+		const int PictureSize = 96;
 		public int ActiveViewIndex;
 		public bool DisplayGroupTree, ShowCloseButton, ShowExportButton, ShowGroupTreeButton, ShowRefreshButton, ShowTextSearchButton;
-		public object ReportSource;
+		object reportSource;
+		readonly PictureBox page = new PictureBox { SizeMode = PictureBoxSizeMode.AutoSize, BackColor = Color.White };
+
+		public CrystalReportViewer()
+		{
+			var tools = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
+			tools.Items.Add("Print", null, delegate { Print(); });
+			var scroller = new Panel { Dock = DockStyle.Fill, AutoScroll = true, BackColor = SystemColors.AppWorkspace };
+			scroller.Controls.Add(page);
+			Controls.Add(scroller);
+			Controls.Add(tools);
+		}
+
+		/// <summary>Setting a report shows it; its text becomes the viewer's Text.</summary>
+		public object ReportSource
+		{
+			get { return reportSource; }
+			set
+			{
+				reportSource = value;
+				var report = value as ReportDocument;
+				Text = report == null ? "" : string.Join("\n", Rows(report).Select(r => string.Join("\n", r.Item2)));
+				if (page.Image != null)
+					page.Image.Dispose();
+				page.Image = report == null ? null : Render(report);
+			}
+		}
+
+		static string Value(ReportDocument report, string parameter)
+		{
+			var fields = report.DataDefinition.ParameterFields;
+			if (!fields.Declares(parameter))
+				return null;
+			var values = fields[parameter].CurrentValues;
+			return values.Count == 0 ? null : Convert.ToString(values[values.Count - 1].Value);
+		}
+
+		/// <summary>Each block of the report: its picture, if any, and its lines.</summary>
+		static List<Tuple<Image, string[]>> Rows(ReportDocument report)
+		{
+			var rows = new List<Tuple<Image, string[]>>();
+			var heading = new List<string> { report.GetType().Name };
+			if (Value(report, "CatalogueName") != null)
+				heading.Add("Catalogue: " + Value(report, "CatalogueName"));
+			if (Value(report, "TotalFields") != null)
+				heading.Add("Fields: " + Value(report, "TotalFields"));
+			rows.Add(Tuple.Create((Image)null, heading.ToArray()));
+			var data = report.DataSource;
+			if (data == null || !data.Tables.Contains("fil_files"))
+				return rows;
+			foreach (DataRow row in data.Tables["fil_files"].Rows)
+			{
+				var lines = new List<string>();
+				for (var i = 1; report.DataDefinition.ParameterFields.Declares("Field" + i); i++)
+				{
+					var field = Value(report, "Field" + i);
+					if (string.IsNullOrEmpty(field) || !row.Table.Columns.Contains("fil_" + field))
+						continue;
+					var value = row["fil_" + field];
+					lines.Add((Value(report, field) ?? field) + ": " + (value is DateTime ? ((DateTime)value).ToShortDateString() : Convert.ToString(value)));
+				}
+				Image picture = null;
+				if (data.Tables.Contains("fil_bitmaps"))
+				{
+					var bitmap = data.Tables["fil_bitmaps"].Rows.Cast<DataRow>().FirstOrDefault(b => Equals(b["fil_id"], row["fil_id"]) && b["fil_bitmap"] is byte[]);
+					if (bitmap != null)
+						picture = Image.FromStream(new System.IO.MemoryStream((byte[])bitmap["fil_bitmap"]));
+				}
+				rows.Add(Tuple.Create(picture, lines.ToArray()));
+			}
+			return rows;
+		}
+
+		static Bitmap Render(ReportDocument report)
+		{
+			var rows = Rows(report);
+			var font = SystemFonts.DefaultFont;
+			var lineHeight = font.Height + 2;
+			var height = rows.Sum(r => Math.Max(r.Item1 == null ? 0 : PictureSize, r.Item2.Length * lineHeight) + 12) + 12;
+			var bitmap = new Bitmap(640, Math.Max(height, 100));
+			using (var g = Graphics.FromImage(bitmap))
+			{
+				g.Clear(Color.White);
+				var y = 12;
+				foreach (var row in rows)
+				{
+					var x = 12;
+					if (row.Item1 != null)
+					{
+						var scale = Math.Min((float)PictureSize / row.Item1.Width, (float)PictureSize / row.Item1.Height);
+						g.DrawImage(row.Item1, x, y, row.Item1.Width * scale, row.Item1.Height * scale);
+						x += PictureSize + 12;
+					}
+					for (var i = 0; i < row.Item2.Length; i++)
+						g.DrawString(row.Item2[i], font, Brushes.Black, x, y + i * lineHeight);
+					y += Math.Max(row.Item1 == null ? 0 : PictureSize, row.Item2.Length * lineHeight) + 12;
+				}
+			}
+			return bitmap;
+		}
+
+		/// <summary>Prints what the viewer shows, scaled to the page's width where it is wider.</summary>
+		public void Print()
+		{
+			if (page.Image == null)
+				return;
+			var document = new PrintDocument { DocumentName = Text.Split('\n')[0] };
+			document.PrintPage += (sender, e) =>
+			{
+				var scale = Math.Min(1f, (float)e.MarginBounds.Width / page.Image.Width);
+				e.Graphics.DrawImage(page.Image, e.MarginBounds.Left, e.MarginBounds.Top, page.Image.Width * scale, page.Image.Height * scale);
+			};
+			document.Print();
+		}
 	}
 }
