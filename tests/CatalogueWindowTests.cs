@@ -177,16 +177,6 @@ namespace Tests
 			Printed(start);
 		}
 
-		// Waits for the PDF queue to write a page printed since start.
-		public static void Printed(DateTime start)
-		{
-			var folder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
-			var deadline = DateTime.Now.AddSeconds(20);
-			while (!(Directory.Exists(folder) && Directory.GetFiles(folder).Any(f => System.IO.File.GetLastWriteTime(f) >= start)) && DateTime.Now < deadline)
-				System.Threading.Thread.Sleep(200);
-			Assert.True(Directory.GetFiles(folder).Any(f => System.IO.File.GetLastWriteTime(f) >= start), "no PDF was printed");
-		}
-
 		[Fact]
 		public void SlideshowShowsTheSelectionOrTheNodesPicturesInOrder()
 		{

@@ -78,6 +78,16 @@ namespace Tests
 			return (frmCatalog)Main.MdiChildren.Last();
 		}
 
+		// Waits for the PDF queue to write a page printed since start.
+		protected static void Printed(DateTime start)
+		{
+			var folder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+			var deadline = DateTime.Now.AddSeconds(20);
+			while (!(Directory.Exists(folder) && Directory.GetFiles(folder).Any(f => System.IO.File.GetLastWriteTime(f) >= start)) && DateTime.Now < deadline)
+				System.Threading.Thread.Sleep(200);
+			Assert.True(Directory.GetFiles(folder).Any(f => System.IO.File.GetLastWriteTime(f) >= start), "no PDF was printed");
+		}
+
 		public virtual void Dispose()
 		{
 			var error = uiError;

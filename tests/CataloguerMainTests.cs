@@ -137,7 +137,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void RegisterRefusesAKeyAndHelpContentsOpens()
+		public void RegisterRefusesAKeyAndHelpOpensContentsAndTheWeb()
 		{
 			var typed = false;
 			var main = Main;
@@ -157,6 +157,23 @@ namespace Tests
 			}
 			Assert.False(Workspace.Config.IsRegistered());
 			Ui.Call(Main, "cmHelpContents_Executed", this, null);
+
+			var log = Path.Combine(Folder, "browser.log");
+			var path = Environment.GetEnvironmentVariable("PATH");
+			Environment.SetEnvironmentVariable("BROWSER_LOG", log);
+			Environment.SetEnvironmentVariable("PATH", Path.Combine(PatchRunner.Root, "stubs/scripts") + ":" + path);
+			try
+			{
+				Ui.Call(Main, "cmGotoCataloguerCom_Executed", this, null);
+				var deadline = DateTime.Now.AddSeconds(10);
+				while (!System.IO.File.Exists(log) && DateTime.Now < deadline)
+					System.Threading.Thread.Sleep(100);
+				Assert.Equal("http://www.vendor.example/", System.IO.File.ReadAllText(log).Trim());
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("PATH", path);
+			}
 		}
 
 		[Fact]

@@ -141,7 +141,7 @@ namespace Tests
 			var start = DateTime.Now.AddSeconds(-1);
 			using (new Ui())
 				Ui.Call(print, "btnPrint_Click", this, EventArgs.Empty);
-			CatalogueWindowTests.Printed(start);
+			Printed(start);
 		}
 
 		[Fact]

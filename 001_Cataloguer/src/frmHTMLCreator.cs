@@ -1,6 +1,4 @@
 using System;
-using System.ComponentModel;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -133,17 +131,8 @@ namespace Cataloguer
 		/// </summary>
 		public void ViewHTML()
 		{
-			if (IndexFile == null)
-				return;
-			try
-			{
-				Process.Start(IndexFile);
-			}
-			catch (Win32Exception)
-			{
-				// Mono's shell execute never reaches the desktop's handler, so it is run by name.
-				Process.Start("xdg-open", "\"" + IndexFile + "\"");
-			}
+			if (IndexFile != null)
+				Browser.Open(IndexFile);
 		}
 	}
 }

@@ -1139,7 +1139,7 @@ namespace Cataloguer
 
 		private void cmGotoCataloguerCom_Executed(object sender, DataDynamics.SharpUI.Toolbars.ToolbarManagerEventArgs e)
 		{
-			System.Diagnostics.Process.Start("http://www.vendor.example/");
+			Browser.Open("http://www.vendor.example/");
 		}
 
 		private void driveListBox1_SelectedIndexChanged(object sender, System.EventArgs e)
