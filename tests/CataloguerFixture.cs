@@ -81,7 +81,7 @@ namespace Tests
 		// Waits for the PDF queue to write a page printed since start.
 		protected static void Printed(DateTime start)
 		{
-			var folder = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+			var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
 			var deadline = DateTime.Now.AddSeconds(20);
 			while (!(Directory.Exists(folder) && Directory.GetFiles(folder).Any(f => System.IO.File.GetLastWriteTime(f) >= start)) && DateTime.Now < deadline)
 				System.Threading.Thread.Sleep(200);
