@@ -153,10 +153,11 @@ namespace CrystalDecisions.Windows.Forms
 			{
 				reportSource = value;
 				var report = value as ReportDocument;
-				Text = report == null ? "" : string.Join("\n", Rows(report).Select(r => string.Join("\n", r.Item2)));
+				var rows = report == null ? null : Rows(report);
+				Text = rows == null ? "" : string.Join("\n", rows.Select(r => string.Join("\n", r.Item2)));
 				if (page.Image != null)
 					page.Image.Dispose();
-				page.Image = report == null ? null : Render(report);
+				page.Image = rows == null ? null : Render(rows);
 			}
 		}
 
@@ -205,9 +206,8 @@ namespace CrystalDecisions.Windows.Forms
 			return rows;
 		}
 
-		static Bitmap Render(ReportDocument report)
+		static Bitmap Render(List<Tuple<Image, string[]>> rows)
 		{
-			var rows = Rows(report);
 			var font = SystemFonts.DefaultFont;
 			var lineHeight = font.Height + 2;
 			var height = rows.Sum(r => Math.Max(r.Item1 == null ? 0 : PictureSize, r.Item2.Length * lineHeight) + 12) + 12;

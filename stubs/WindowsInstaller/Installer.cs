@@ -79,7 +79,9 @@ namespace Microsoft.WindowsInstaller
 
 		public static string[] Patches(string productCode)
 		{
-			return Keys("patch").Where(p => (Value("patch " + p, "Products") ?? "").Split(';').Contains(productCode)).ToArray();
+			string products;
+			return State().Where(s => s.Key.StartsWith("patch ") && s.Value.TryGetValue("Products", out products) && products.Split(';').Contains(productCode))
+				.Select(s => s.Key.Substring("patch ".Length)).ToArray();
 		}
 
 		public static string FileVersion(string path) { return Value("file " + path, "Version") ?? ""; }
