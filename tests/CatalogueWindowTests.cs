@@ -49,7 +49,10 @@ namespace Tests
 		[Fact]
 		public void TheTreeShowsCategoriesAndEachNodeItsPictures()
 		{
+			using (new Ui())
+				Ui.Call(window, "mnuRefresh_Click", this, EventArgs.Empty);
 			var root = tree.Nodes[0];
+			Assert.Same(root, tree.SelectedNode);
 			Assert.Equal("Birds", root.Text);
 			Assert.Equal("Birds/Owls", root.Nodes[0].Text + "/" + root.Nodes[0].Nodes[0].Text);
 			Assert.Equal(new[] { "yellow.png" }, Shown());
@@ -80,6 +83,7 @@ namespace Tests
 			Control<TextBox>("t_sAttribute2").Text = "A parrot";
 			Control<TextBox>("t_iAttribute1").Text = "7";
 			Control<CheckBox>("c_bAttribute1").Checked = true;
+			Control<DateTimePicker>("d_dAttribute1").Value = new DateTime(2004, 6, 1);
 			Control<ComboBox>("cCategory").Text = "Parrots";
 			Ui.Call(window, "btnSave_Click", this, EventArgs.Empty);
 			while (tree.Nodes[0].Nodes.Cast<TreeNode>().All(n => n.Text != "Parrots"))
@@ -90,9 +94,16 @@ namespace Tests
 			Control<TextBox>("t_sAttribute2").Text = "Not kept";
 			Ui.Call(window, "uiButton1_Click", this, EventArgs.Empty);
 			Assert.Equal("", Control<TextBox>("t_sAttribute2").Text);
+			Control<Control>("t_iAttribute2").Text = "1999";
+			Ui.Call(window, "btnSave_Click", this, EventArgs.Empty);
 
-			var green = (Cataloguer.File)new Workspace().Catalogs.LoadCatalog(catalogue).Files[Path.Combine(Pictures, "green.jpg")];
+			tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Parrots");
+			Select("green.jpg");
+			Assert.Equal(new object[] { new DateTime(2004, 6, 1), "Parrots" }, new object[] { Control<DateTimePicker>("d_dAttribute1").Value.Date, Control<ComboBox>("cCategory").Text });
+			var files = new Workspace().Catalogs.LoadCatalog(catalogue).Files;
+			var green = (Cataloguer.File)files[Path.Combine(Pictures, "green.jpg")];
 			Assert.Equal(new object[] { "A parrot", 7, true, "Parrots" }, new object[] { green.sAttribute2, green.iAttribute1, green.bAttribute1, green.Category });
+			Assert.Equal(1999, ((Cataloguer.File)files[Path.Combine(Pictures, "red.jpg")]).iAttribute2);
 		}
 
 		DragEventArgs Drop(string format, object data)

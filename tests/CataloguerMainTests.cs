@@ -133,7 +133,7 @@ namespace Tests
 				Assert.Equal("\nYou have added 1 file.", ui.Shown.Last());
 			}
 			var green = (Cataloguer.File)window.Catalog.Files[Path.Combine(Pictures, "green.jpg")];
-			Assert.Equal("Birds/Owls", green.Category + "/" + green.SubCategory);
+			Assert.Equal("Birds/Owls/" + Path.Combine(Pictures, "green.jpg"), green.Category + "/" + green.SubCategory + "/" + green.sAttribute1);
 		}
 
 		[Fact]
@@ -193,10 +193,12 @@ namespace Tests
 			{
 				Workspace.Config = new Config();
 				var expired = new frmMain();
-				using (var ui = new Ui())
+				// Cancel stands for a close by the title bar or Alt+F4, which an expired copy answers as Close.
+				using (var ui = new Ui(DialogResult.Cancel))
 				{
 					expired.Show();
-					while (!expired.IsDisposed)
+					var deadline = DateTime.Now.AddSeconds(10);
+					while (!expired.IsDisposed && DateTime.Now < deadline)
 						Application.DoEvents();
 					Assert.Contains("The evaluation period of this copy of NORRALIN Cataloguer has ended.", Assert.Single(ui.Shown));
 				}

@@ -13,7 +13,8 @@ namespace Cataloguer
 			"bAttribute1", "bAttribute2", "dAttribute1", "dAttribute2", "xAttribute1" };
 
 		/// <summary>
-		/// Each used field of the picture as its friendly name and its value as text.
+		/// Each used field of the picture as its friendly name and its value as text; an unset date
+		/// (DateTime.MinValue) is empty, as the data panel shows nothing for it.
 		/// </summary>
 		internal static IEnumerable<KeyValuePair<string, string>> Used(Catalog Catalog, File Picture)
 		{
@@ -24,7 +25,8 @@ namespace Cataloguer
 				{
 					object Value = typeof(File).GetField(Name).GetValue(Picture);
 					yield return new KeyValuePair<string, string>(Field.FriendlyName,
-						Value is DateTime ? ((DateTime)Value).ToShortDateString() : Convert.ToString(Value));
+						Value is DateTime ? ((DateTime)Value == DateTime.MinValue ? "" : ((DateTime)Value).ToShortDateString())
+							: Convert.ToString(Value));
 				}
 			}
 		}

@@ -60,6 +60,7 @@ namespace Cataloguer
 			File NewFile = new File(this, 0, FileName);
 			NewFile.Category = Category;
 			NewFile.SubCategory = SubCategory;
+			NewFile.sAttribute1 = FileName;
 			NewFile.OnFileChanged += new File.FileChangedEventHandler ( NewFile_OnFileChanged );
 			bool Success = NewFile.Save();
 			

@@ -695,6 +695,7 @@ namespace Cataloguer
 			this.t_iAttribute2.Name = "t_iAttribute2";
 			this.t_iAttribute2.Size = new System.Drawing.Size(122, 20);
 			this.t_iAttribute2.TabIndex = 110;
+			this.t_iAttribute2.TextChanged += new System.EventHandler(this.InputControls_TextChanged);
 			// 
 			// t_iAttribute3
 			// 

@@ -152,13 +152,13 @@ namespace Cataloguer
                 if (SelectedFile.dAttribute1 > d_dAttribute1.MinDate 
                     && SelectedFile.dAttribute1 < d_dAttribute1.MaxDate)
                 {
-                    d_dAttribute1.Text = SelectedFile.dAttribute1.ToString();
+                    d_dAttribute1.Value = SelectedFile.dAttribute1;
                 }
 
                 if (SelectedFile.dAttribute2 > d_dAttribute2.MinDate
                     && SelectedFile.dAttribute2 < d_dAttribute2.MaxDate)
                 {
-                    d_dAttribute2.Text = SelectedFile.dAttribute2.ToString();
+                    d_dAttribute2.Value = SelectedFile.dAttribute2;
                 }
                 
                 drpRating.SelectedIndex = SelectedFile.xAttribute1;

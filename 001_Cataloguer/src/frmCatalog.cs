@@ -366,6 +366,8 @@ namespace Cataloguer {
 			// depend on this extra top level.
 			RootNode = new TreeNode(Catalog.Name);
 			tvCats.Nodes.Add(RootNode);
+			// Selected first, so the tree always has a selection; a later match below still wins.
+			tvCats.SelectedNode = RootNode;
 
 			foreach(string Category in Catalog.Categories) {
 				TreeNode CatNode = new TreeNode(Category);

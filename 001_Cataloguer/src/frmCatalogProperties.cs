@@ -118,7 +118,7 @@ namespace Cataloguer
 				tlpFields.Controls.Add(new Label { Text = Field.FieldName + " (" + Field.FieldType + ")", AutoSize = true, Anchor = AnchorStyles.Left });
 				tlpFields.Controls.Add(new TextBox { Name = "t_" + Field.FieldName, Text = Field.FriendlyName, Width = 160 });
 				tlpFields.Controls.Add(new CheckBox { Name = "u_" + Field.FieldName, Checked = Field.Used, AutoSize = true });
-				tlpFields.Controls.Add(new CheckBox { Name = "m_" + Field.FieldName, Checked = Field.MultiLine, Enabled = Field.FieldType == "text", AutoSize = true });
+				tlpFields.Controls.Add(new CheckBox { Name = "m_" + Field.FieldName, Checked = Field.MultiLine, Enabled = Field.FieldType == "text" && Field.FieldName != "sAttribute1", AutoSize = true });
 				tlpFields.Controls.Add(new CheckBox { Name = "r_" + Field.FieldName, Checked = Field.Report, AutoSize = true });
 			}
 		}

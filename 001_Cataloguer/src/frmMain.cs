@@ -1166,7 +1166,7 @@ namespace Cataloguer
 		private void cmOpen_Executed(object sender, DataDynamics.SharpUI.Toolbars.ToolbarManagerEventArgs e)
 		{
 			OpenFileDialog dlgOpen = new OpenFileDialog();
-			dlgOpen.Filter = "Catalog files (*.norralin)|*.norralin|All files (*.*)|*.*" ;
+			dlgOpen.Filter = "Catalog files (*.cml)|*.cml|All files (*.*)|*.*" ;
 			dlgOpen.Title = "Open catalog file";
             dlgOpen.FilterIndex = 0 ;
 			dlgOpen.RestoreDirectory = true;

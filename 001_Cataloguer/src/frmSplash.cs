@@ -15,6 +15,7 @@ namespace Cataloguer
 		private System.Windows.Forms.Button btnRegister;
 		private System.Windows.Forms.Button btnContinue;
 		private System.Windows.Forms.Button btnCancel;
+		private bool bExpired = false;
 
 		public frmSplash(Workspace Workspace)
 		{
@@ -23,6 +24,8 @@ namespace Cataloguer
 			if (Workspace.Config.EvaluationExpired)
 			{
 				SetMode("NORRALIN Cataloguer", "Close", "The evaluation period of this copy of NORRALIN Cataloguer has ended. Please register your copy to go on using it.", false);
+				bExpired = true;
+				this.ControlBox = false;
 			}
 			else
 			{
@@ -93,6 +96,19 @@ namespace Cataloguer
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "NORRALIN Cataloguer";
 			this.ResumeLayout(false);
+		}
+
+		/// <summary>
+		/// An expired copy's splash answers only Close (OK) or Register (Yes): a close by any other
+		/// way, such as Alt+F4, answers OK.
+		/// </summary>
+		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+		{
+			if (bExpired && DialogResult != DialogResult.Yes)
+			{
+				DialogResult = DialogResult.OK;
+			}
+			base.OnClosing(e);
 		}
 
 		/// <summary>
