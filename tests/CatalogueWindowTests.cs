@@ -182,10 +182,10 @@ namespace Tests
 		{
 			tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0];
 			Select("red.jpg");
-			var start = DateTime.Now.AddSeconds(-1);
+			var lastJob = LastJob();
 			using (var ui = new Ui(form => form is frmViewImage ? Ui.Press(form, b => b.Text == "&Print") : DialogResult.OK))
 				Ui.Call(window, "lvImages_DoubleClick", this, EventArgs.Empty);
-			Printed(start);
+			Printed(lastJob);
 		}
 
 		[Fact]

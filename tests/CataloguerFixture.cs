@@ -78,14 +78,27 @@ namespace Tests
 			return (frmCatalog)Main.MdiChildren.Last();
 		}
 
-		// Waits for the PDF queue to write a page printed since start.
-		protected static void Printed(DateTime start)
+		// The number of the PDF queue's newest completed job, so that a test sees its own print.
+		protected static int LastJob()
 		{
-			var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+			var lpstat = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("lpstat", "-W completed -o PDF") { UseShellExecute = false, RedirectStandardOutput = true });
+			var jobs = System.Text.RegularExpressions.Regex.Matches(lpstat.StandardOutput.ReadToEnd(), @"^PDF-(\d+)", System.Text.RegularExpressions.RegexOptions.Multiline);
+			lpstat.WaitForExit();
+			return jobs.Cast<System.Text.RegularExpressions.Match>().Select(m => int.Parse(m.Groups[1].Value)).DefaultIfEmpty(0).Max();
+		}
+
+		// Waits for the PDF queue to complete a job after the one given, and returns the text of the
+		// newest PDF it wrote.
+		protected static string Printed(int lastJob)
+		{
 			var deadline = DateTime.Now.AddSeconds(20);
-			while (!(Directory.Exists(folder) && Directory.GetFiles(folder).Any(f => System.IO.File.GetLastWriteTime(f) >= start)) && DateTime.Now < deadline)
+			while (LastJob() <= lastJob && DateTime.Now < deadline)
 				System.Threading.Thread.Sleep(200);
-			Assert.True(Directory.GetFiles(folder).Any(f => System.IO.File.GetLastWriteTime(f) >= start), "no PDF was printed");
+			Assert.True(LastJob() > lastJob, "nothing was printed");
+			var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+			var pdf = Directory.GetFiles(folder).OrderBy(System.IO.File.GetLastWriteTime).Last();
+			var text = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+			return text.StandardOutput.ReadToEnd();
 		}
 
 		public virtual void Dispose()

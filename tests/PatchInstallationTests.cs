@@ -216,11 +216,13 @@ namespace Tests
 			Assert.Equal(0, PatchRunner.Run("/U", "/Q"));
 			Assert.Equal(0, PatchRunner.Run("/U"));
 			Assert.Equal(new[] { "msiexec /q /remove", "msiexec /remove" }, Runs());
-			// A quoted program keeps its quotes, as Windows takes them; Mono looks for them literally.
+			Directory.CreateDirectory(Path.Combine(folder, "Hot Fix"));
+			File.Move(Path.Combine(folder, "HotFix.exe"), Path.Combine(folder, "Hot Fix/HotFix.exe"));
 			using (var key = Registry.LocalMachine.CreateSubKey(UninstallKey))
-				key.SetValue("UninstallString", "  \"" + folder + "/HotFix.exe\" /remove now ");
-			var error = Assert.ThrowsAny<Exception>(() => PatchRunner.Run("/U"));
-			Assert.Contains("ApplicationName='\"" + folder + "/HotFix.exe\"', CommandLine='/remove now'", error.Message);
+				key.SetValue("UninstallString", "  \"" + folder + "/Hot Fix/HotFix.exe\" /remove now ");
+			Environment.SetEnvironmentVariable("MSIEXEC_EXIT_CODE", "0 0 7");
+			Assert.Equal(7, PatchRunner.Run("/U"));
+			Assert.Equal("msiexec /remove now", Runs().Last());
 		}
 
 		[Fact]

@@ -64,6 +64,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PrintingAReportPrintsEveryRowPageByPage()
+		{
+			for (var i = 1; i <= 20; i++)
+				window.Catalog.Files.Add(Picture("bird" + i + ".jpg", Color.Gray, 10, 10), "Birds", "");
+			tree.SelectedNode = tree.Nodes[0].Nodes[0];
+			window.StartReport();
+			var viewer = Ui.Field<CrystalReportViewer>(PrintWindow(), "ReportViewer");
+			var lastJob = LastJob();
+			Ui.All<ToolStrip>(viewer).Single().Items[0].PerformClick();
+			var pages = Printed(lastJob).Split('\f');
+			Assert.True(pages.Length > 2, "one page");
+			Assert.Contains(Path.Combine(Pictures, "bird20.jpg"), pages[pages.Length - 2]);
+		}
+
+		[Fact]
 		public void AReportWithoutFieldsOrPicturesTellsAndCloses()
 		{
 			foreach (Field field in window.Catalog.Fields.Values)
@@ -138,10 +153,10 @@ namespace Tests
 				Ui.Call(print, "btnPrevious_Click", this, EventArgs.Empty);
 				Assert.Equal(1, preview.StartPage);
 			}
-			var start = DateTime.Now.AddSeconds(-1);
+			var lastJob = LastJob();
 			using (new Ui())
 				Ui.Call(print, "btnPrint_Click", this, EventArgs.Empty);
-			Printed(start);
+			Printed(lastJob);
 		}
 
 		[Fact]

@@ -614,16 +614,17 @@ namespace Microsoft.DDPatch
                             // split executable from command line
 
                             uninstallCmd = uninstallCmd.Trim();
-                            // A quoted command splits just after its closing quote; otherwise it
-                            // splits at the first space. Example: "msiexec /x A" gives split 7,
-                            // file "msiexec" and arguments "/x A".
+                            // A quoted command splits just after its closing quote, and the file
+                            // name loses its quotes; otherwise it splits at the first space.
+                            // Example: "msiexec /x A" gives split 7, file "msiexec" and arguments
+                            // "/x A".
                             int split = uninstallCmd.StartsWith("\"") ?
                                 uninstallCmd.IndexOf("\"", 1) + 1 :
                                 uninstallCmd.IndexOf(" ");
 
                             ProcessStartInfo psi = new ProcessStartInfo(
                                 split > 0 ?
-                                    uninstallCmd.Substring(0, split) :
+                                    uninstallCmd.Substring(0, split).Trim('"') :
                                     uninstallCmd);
 
                             // The character at split is the separator, so arguments start one past

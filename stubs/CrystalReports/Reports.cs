@@ -4,7 +4,7 @@
  * and the DataSet given to SetDataSource. The viewer shows the bound report plainly: its title, its
  * parameter values, and for each row of the fil_files table the values of the fields that the
  * Field1..FieldN parameters name, with the row's picture from fil_bitmaps where there is one; its
- * Print button prints what it shows.
+ * Print button prints those rows page by page.
  */
 using System;
 using System.Collections.Generic;
@@ -133,6 +133,7 @@ namespace CrystalDecisions.Windows.Forms
 		public int ActiveViewIndex;
 		public bool DisplayGroupTree, ShowCloseButton, ShowExportButton, ShowGroupTreeButton, ShowRefreshButton, ShowTextSearchButton;
 		object reportSource;
+		List<Tuple<Image, string[]>> rows;
 		readonly PictureBox page = new PictureBox { SizeMode = PictureBoxSizeMode.AutoSize, BackColor = Color.White };
 
 		public CrystalReportViewer()
@@ -153,7 +154,7 @@ namespace CrystalDecisions.Windows.Forms
 			{
 				reportSource = value;
 				var report = value as ReportDocument;
-				var rows = report == null ? null : Rows(report);
+				rows = report == null ? null : Rows(report);
 				Text = rows == null ? "" : string.Join("\n", rows.Select(r => string.Join("\n", r.Item2)));
 				if (page.Image != null)
 					page.Image.Dispose();
@@ -206,43 +207,60 @@ namespace CrystalDecisions.Windows.Forms
 			return rows;
 		}
 
-		static Bitmap Render(List<Tuple<Image, string[]>> rows)
+		/// <summary>
+		/// Draws the rows from first on, down from the top of bounds, and returns the index of the
+		/// first row that does not fit; a row is drawn on a page of its own when it fits no page.
+		/// </summary>
+		static int Draw(Graphics g, List<Tuple<Image, string[]>> rows, int first, Rectangle bounds)
 		{
 			var font = SystemFonts.DefaultFont;
-			var lineHeight = font.Height + 2;
+			var lineHeight = (int)font.GetHeight(g) + 2;
+			var y = bounds.Top;
+			var i = first;
+			for (; i < rows.Count; i++)
+			{
+				var row = rows[i];
+				var height = Math.Max(row.Item1 == null ? 0 : PictureSize, row.Item2.Length * lineHeight);
+				if (y + height > bounds.Bottom && i > first)
+					break;
+				var x = bounds.Left;
+				if (row.Item1 != null)
+				{
+					var scale = Math.Min((float)PictureSize / row.Item1.Width, (float)PictureSize / row.Item1.Height);
+					g.DrawImage(row.Item1, x, y, row.Item1.Width * scale, row.Item1.Height * scale);
+					x += PictureSize + 12;
+				}
+				for (var line = 0; line < row.Item2.Length; line++)
+					g.DrawString(row.Item2[line], font, Brushes.Black, x, y + line * lineHeight);
+				y += height + 12;
+			}
+			return i;
+		}
+
+		static Bitmap Render(List<Tuple<Image, string[]>> rows)
+		{
+			var lineHeight = SystemFonts.DefaultFont.Height + 2;
 			var height = rows.Sum(r => Math.Max(r.Item1 == null ? 0 : PictureSize, r.Item2.Length * lineHeight) + 12) + 12;
 			var bitmap = new Bitmap(640, Math.Max(height, 100));
 			using (var g = Graphics.FromImage(bitmap))
 			{
 				g.Clear(Color.White);
-				var y = 12;
-				foreach (var row in rows)
-				{
-					var x = 12;
-					if (row.Item1 != null)
-					{
-						var scale = Math.Min((float)PictureSize / row.Item1.Width, (float)PictureSize / row.Item1.Height);
-						g.DrawImage(row.Item1, x, y, row.Item1.Width * scale, row.Item1.Height * scale);
-						x += PictureSize + 12;
-					}
-					for (var i = 0; i < row.Item2.Length; i++)
-						g.DrawString(row.Item2[i], font, Brushes.Black, x, y + i * lineHeight);
-					y += Math.Max(row.Item1 == null ? 0 : PictureSize, row.Item2.Length * lineHeight) + 12;
-				}
+				Draw(g, rows, 0, new Rectangle(12, 12, 616, int.MaxValue - 12));
 			}
 			return bitmap;
 		}
 
-		/// <summary>Prints what the viewer shows, scaled to the page's width where it is wider.</summary>
+		/// <summary>Prints the rows the viewer shows, page by page.</summary>
 		public void Print()
 		{
-			if (page.Image == null)
+			if (rows == null)
 				return;
+			var next = 0;
 			var document = new PrintDocument { DocumentName = Text.Split('\n')[0] };
 			document.PrintPage += (sender, e) =>
 			{
-				var scale = Math.Min(1f, (float)e.MarginBounds.Width / page.Image.Width);
-				e.Graphics.DrawImage(page.Image, e.MarginBounds.Left, e.MarginBounds.Top, page.Image.Width * scale, page.Image.Height * scale);
+				next = Draw(e.Graphics, rows, next, e.MarginBounds);
+				e.HasMorePages = next < rows.Count;
 			};
 			document.Print();
 		}
