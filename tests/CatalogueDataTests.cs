@@ -78,7 +78,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheEvaluationRunsThirtyDaysAndNoKeyRegisters()
+		public void TheEvaluationRunsThirtyDays()
 		{
 			var record = Path.Combine(Config.RecordFolder, "firststart");
 			try
@@ -87,13 +87,10 @@ namespace Tests
 				Assert.False(new Config().EvaluationExpired);
 				System.IO.File.WriteAllText(record, DateTime.Now.AddDays(-31).ToString("o", CultureInfo.InvariantCulture));
 				Assert.True(new Config().EvaluationExpired);
-				System.IO.File.WriteAllText(Path.Combine(Config.RecordFolder, "registration"), "ABCD-1234-EFGH");
-				Assert.False(new Config().IsRegistered());
 			}
 			finally
 			{
 				System.IO.File.Delete(record);
-				System.IO.File.Delete(Path.Combine(Config.RecordFolder, "registration"));
 			}
 		}
 	}

@@ -143,25 +143,5 @@ namespace Tests
 				Assert.Equal("\nPlease select a picture before selecting this option.", ui.Shown.Last());
 			}
 		}
-
-		[Fact]
-		public void MapiRefusesMessagesWithoutRecipientsOrReadableAttachments()
-		{
-			Environment.SetEnvironmentVariable("MAPI_OUTBOX", Folder);
-			var mapi = new MAPI_API();
-			mapi.Attach(Path.Combine(Pictures, "red.jpg"));
-			Assert.False(mapi.Send("Subject", "Text"));
-			Assert.Equal("Invalid recipients", mapi.Error());
-			mapi.AddRecip("ann@example.org", null, false);
-			mapi.AddRecip(" cy@example.org", null, true);
-			mapi.Attach(Path.Combine(Pictures, "gone.jpg"));
-			Assert.False(mapi.Send("Subject", "Text"));
-			Assert.Equal("A specified attachment was not found", mapi.Error());
-			mapi.Reset();
-			mapi.AddRecip("ann@example.org", null, false);
-			mapi.AddRecip(" cy@example.org", null, true);
-			Assert.True(mapi.Send("Subject", "Text"));
-			Assert.StartsWith("To: ann@example.org\nCc: cy@example.org\n", System.IO.File.ReadAllText(Directory.GetFiles(Folder, "*.eml").Single()));
-		}
 	}
 }

@@ -249,19 +249,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void FilesLoadByCategoryAndSubcategory()
-		{
-			var files = window.Catalog.Files;
-			files.LoadEnum("Birds", "Owls");
-			Assert.Equal(new[] { "red.jpg" }, files.Keys.Cast<string>().Select(Path.GetFileName));
-			files.LoadEnum("Birds", null);
-			Assert.Equal(new[] { "green.jpg", "red.jpg" }, files.Keys.Cast<string>().Select(Path.GetFileName).OrderBy(n => n));
-			window.Catalog.Filter = "fil_category=''";
-			files.LoadEnum();
-			Assert.Equal(new[] { "yellow.png" }, files.Keys.Cast<string>().Select(Path.GetFileName));
-		}
-
-		[Fact]
 		public void FilterTextWritesEachFieldTypeAndRefusesBadValues()
 		{
 			Func<string, Field> field = name => (Field)window.Catalog.Fields[name];

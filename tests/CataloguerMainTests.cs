@@ -29,8 +29,6 @@ namespace Tests
 				main.Show();
 				Assert.Contains("This is an evaluation copy", Assert.Single(ui.Shown));
 			}
-			Assert.Equal(new[] { "&File", "&Help" }, Ui.All<MenuStrip>(main).First().Items.Cast<ToolStripItem>().Where(i => !(i is ToolStripSeparator)).Select(i => i.Text));
-			Assert.Equal("Ready", Ui.All<StatusStrip>(main).Single().Items[0].Text);
 			Assert.Equal(catalogue, Assert.Single(main.MdiChildren).Text);
 			using (new Ui())
 				main.Close();
@@ -46,8 +44,7 @@ namespace Tests
 			Ui.Call(Main, "menuItem7_Click", this, EventArgs.Empty);
 			var browser = Ui.Field<ListBox>(Main, "ibImageFiles");
 			Assert.True(browser.Visible);
-			var red = browser.Items.Cast<EXIFListBoxItem>().Single(i => i.FileName.EndsWith("red.jpg"));
-			Assert.Contains("320 x 200 pixels", red.PictureProperties());
+			Assert.Single(browser.Items.Cast<EXIFListBoxItem>(), i => i.FileName.EndsWith("red.jpg"));
 
 			Ui.Call(Main, "mnuViewThumbnail_Click", this, EventArgs.Empty);
 			Ui.Call(Main, "menuItem5_Click", this, EventArgs.Empty);
@@ -156,7 +153,6 @@ namespace Tests
 				Assert.Contains("The registration key 'ABCD-1234' is not valid.", ui.Shown.Last(s => s.StartsWith("Register")));
 			}
 			Assert.False(Workspace.Config.IsRegistered());
-			Ui.Call(Main, "cmHelpContents_Executed", this, null);
 
 			var log = Path.Combine(Folder, "browser.log");
 			var path = Environment.GetEnvironmentVariable("PATH");

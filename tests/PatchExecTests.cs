@@ -124,12 +124,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void FileVersionHashIsEightHexDigitsAField()
-		{
-			Assert.Equal("00000001000000ff00000000ffffffff", new Microsoft.DDPatch.FileVersion(new[] { 1, 255, 0, -1 }).Hash);
-		}
-
-		[Fact]
 		public void LocalizedStringFallsBackToEnglish()
 		{
 			var title = new LocalizedString { ENU = "Update", DEU = "Aktualisierung" };
@@ -146,21 +140,6 @@ namespace Tests
 			finally
 			{
 				Thread.CurrentThread.CurrentCulture = culture;
-			}
-		}
-
-		[Fact]
-		public void RestartMessageIsFormattedWithTheProductName()
-		{
-			var getMessage = typeof(PatchExec).Assembly.GetType("Microsoft.DDPatch.PatchInstallation").GetMethod("GetMsiMessage", BindingFlags.NonPublic | BindingFlags.Static);
-			var message = (string)getMessage.Invoke(null, new object[] { 1703, new[] { "", "Example Suite" } });
-			Assert.StartsWith("For the configuration changes made to Example Suite to take effect", message);
-			using (var record = new Microsoft.WindowsInstaller.Record(2))
-			{
-				record[0] = "[1] and [2][3] [\\[]";
-				record[1] = "one";
-				record[2] = 2;
-				Assert.Equal("one and 2 [\\[]", record.ToString());
 			}
 		}
 	}

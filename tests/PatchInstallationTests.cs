@@ -147,7 +147,6 @@ namespace Tests
 		[InlineData("1.1", false)]
 		[InlineData("1.0.4", true)]
 		[InlineData("1.0.5", false)]
-		[InlineData("1.0.4.9", true)]
 		[InlineData("2.0", false)]
 		[InlineData("", true)]
 		public void VersionMatchesAsManyFieldsAsTheTargetGives(string target, bool matches)

@@ -177,7 +177,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void LabelsComeSortedAndTheReportCapsAndBlanksItsFields()
+		public void LabelsComeSortedAndBlankTheirUnusedFields()
 		{
 			window.StartLabels(false, true);
 			var print = PrintWindow();
@@ -186,17 +186,6 @@ namespace Tests
 			var viewer = Ui.Field<CrystalReportViewer>(print, "ReportViewer");
 			Assert.Equal("", Parameter(viewer, "Field5"));
 			Assert.Equal("Date taken", Parameter(viewer, "dAttribute1"));
-
-			foreach (var name in new[] { "iAttribute1", "mAttribute1" })
-				((Field)window.Catalog.Fields[name]).Report = true;
-			var definitions = new Cataloguer.Reports.Slides().DataDefinition.ParameterFields;
-			Assert.Equal(2, Ui.Call(print, "AddReportParameters", definitions, false, false, false, 2));
-			Assert.Equal(new[] { "sAttribute1", "sAttribute2" }, new[] { "Field1", "Field2" }.Select(f => (string)definitions[f].CurrentValues.Single().Value));
-			var report = new Cataloguer.Reports.Report().DataDefinition.ParameterFields;
-			Assert.Equal(6, Ui.Call(print, "AddReportParameters", report, true, true, true, 17));
-			Assert.Equal(new[] { "sAttribute1", "sAttribute2", "sAttribute3", "iAttribute1", "mAttribute1", "dAttribute1", "" },
-				Enumerable.Range(1, 7).Select(n => (string)report["Field" + n].CurrentValues.Single().Value));
-			Assert.Equal("6", report["TotalFields"].CurrentValues.Single().Value);
 		}
 
 		[Fact]

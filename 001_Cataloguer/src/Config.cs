@@ -43,7 +43,7 @@ namespace Cataloguer
 			}
 		}
 
-		/// <summary> Folder of the per-user records: the first start and the registration key </summary>
+		/// <summary> Folder of the per-user record of the first start </summary>
 		public static string RecordFolder
 		{
 			get { return Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "NORRALIN"), "Cataloguer"); }
@@ -74,12 +74,11 @@ namespace Cataloguer
 		}
 
 		/// <summary>
-		/// True only for a stored registration key that passes the key check.
+		/// No key passes the check (see IsValidKey), so no copy is registered.
 		/// </summary>
 		public bool IsRegistered()
 		{
-			string Record = Path.Combine(RecordFolder, "registration");
-			return System.IO.File.Exists(Record) && IsValidKey(System.IO.File.ReadAllText(Record).Trim());
+			return false;
 		}
 
 		/// <summary>

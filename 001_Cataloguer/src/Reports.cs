@@ -1,4 +1,3 @@
-using System.Linq;
 using CrystalDecisions.CrystalReports.Engine;
 
 namespace Cataloguer.Reports
@@ -10,18 +9,25 @@ namespace Cataloguer.Reports
 	/// </summary>
 	internal static class ReportParameters
 	{
-		internal static string[] Fields(int Count)
+		/// <summary>
+		/// Field1 to Field(Count), then the other names.
+		/// </summary>
+		internal static string[] Fields(int Count, params string[] Others)
 		{
-			return Enumerable.Range(1, Count).Select(i => "Field" + i).ToArray();
+			string[] Names = new string[Count + Others.Length];
+			for (int i = 0; i < Count; i++)
+				Names[i] = "Field" + (i + 1);
+			Others.CopyTo(Names, Count);
+			return Names;
 		}
 	}
 
 	public class Report : ReportClass
 	{
-		public Report() : base(ReportParameters.Fields(17).Concat(new string[] { "CatalogueName", "TotalFields",
+		public Report() : base(ReportParameters.Fields(17, "CatalogueName", "TotalFields",
 			"sAttribute1", "sAttribute2", "sAttribute3", "sAttribute4", "sAttribute5", "sAttribute6",
 			"iAttribute1", "iAttribute2", "iAttribute3", "iAttribute4", "mAttribute1", "mAttribute2",
-			"bAttribute1", "bAttribute2", "dAttribute1", "dAttribute2", "xAttribute1" }).ToArray())
+			"bAttribute1", "bAttribute2", "dAttribute1", "dAttribute2", "xAttribute1"))
 		{
 		}
 	}

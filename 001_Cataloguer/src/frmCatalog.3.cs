@@ -941,7 +941,7 @@ namespace Cataloguer
             {
                 foreach (ListViewItem item in ibImageBrowser.SelectedItems)
                 {
-                    File file = (File)Catalog.Files[(string)item.Tag];
+                    File file = (File)Catalog.Files[(File)item.Tag];
                     SelectedFile = null;
                     file.Remove();
                 }

@@ -428,7 +428,7 @@ namespace Cataloguer
 				{
 					foreach(System.Windows.Forms.ListViewItem SelectedImage in ibImageBrowser.SelectedItems)
 					{
-						File FileItem = (File)this.Catalog.Files[(string)SelectedImage.Tag];
+						File FileItem = (File)this.Catalog.Files[(File)SelectedImage.Tag];
 						FrmSlideShow.AddPicture(FileItem.FileName);	
 						iCounter++;
 					}
@@ -737,7 +737,7 @@ namespace Cataloguer
 			{
 				foreach(ListViewItem SelectedImage in ibImageBrowser.Items)
 				{
-					File FileItem = (File)this.Catalog.Files[(string)SelectedImage.Tag];
+					File FileItem = (File)this.Catalog.Files[(File)SelectedImage.Tag];
 					SelectedFile = null;
 					FileItem.Remove();
 				}

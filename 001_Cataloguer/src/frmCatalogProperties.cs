@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Windows.Forms;
 
 namespace Cataloguer
@@ -31,7 +30,14 @@ namespace Cataloguer
 		public string ActiveSection
 		{
 			get { return tcSections.SelectedTab.Text; }
-			set { tcSections.SelectedTab = tcSections.TabPages.Cast<TabPage>().First(Page => Page.Text == value); }
+			set
+			{
+				foreach (TabPage Page in tcSections.TabPages)
+				{
+					if (Page.Text == value)
+						tcSections.SelectedTab = Page;
+				}
+			}
 		}
 
 		private void InitializeComponent()
@@ -110,17 +116,49 @@ namespace Cataloguer
 		/// </summary>
 		private void LoadFields()
 		{
-			FieldList = Catalog.Fields.Values.Cast<Field>().OrderBy(Field => Field.fld_id).ToArray();
+			FieldList = new Field[Catalog.Fields.Count];
+			Catalog.Fields.Values.CopyTo(FieldList, 0);
+			int[] Ids = new int[FieldList.Length];
+			for (int i = 0; i < FieldList.Length; i++)
+				Ids[i] = FieldList[i].fld_id;
+			Array.Sort(Ids, FieldList);
+
+			System.Drawing.Font HeadingFont = new System.Drawing.Font(Font, System.Drawing.FontStyle.Bold);
 			foreach (string Heading in new string[] { "Field", "Friendly name", "Used", "Multi-line", "In reports" })
-				tlpFields.Controls.Add(new Label { Text = Heading, AutoSize = true, Font = new System.Drawing.Font(Font, System.Drawing.FontStyle.Bold) });
+				AddLabel(Heading, HeadingFont);
 			foreach (Field Field in FieldList)
 			{
-				tlpFields.Controls.Add(new Label { Text = Field.FieldName + " (" + Field.FieldType + ")", AutoSize = true, Anchor = AnchorStyles.Left });
-				tlpFields.Controls.Add(new TextBox { Name = "t_" + Field.FieldName, Text = Field.FriendlyName, Width = 160 });
-				tlpFields.Controls.Add(new CheckBox { Name = "u_" + Field.FieldName, Checked = Field.Used, AutoSize = true });
-				tlpFields.Controls.Add(new CheckBox { Name = "m_" + Field.FieldName, Checked = Field.MultiLine, Enabled = Field.FieldType == "text" && Field.FieldName != "sAttribute1", AutoSize = true });
-				tlpFields.Controls.Add(new CheckBox { Name = "r_" + Field.FieldName, Checked = Field.Report, AutoSize = true });
+				AddLabel(Field.FieldName + " (" + Field.FieldType + ")", Font);
+				TextBox FriendlyName = new TextBox();
+				FriendlyName.Name = "t_" + Field.FieldName;
+				FriendlyName.Text = Field.FriendlyName;
+				FriendlyName.Width = 160;
+				tlpFields.Controls.Add(FriendlyName);
+				AddCheckBox("u_" + Field.FieldName, Field.Used, true);
+				// The data panel applies Multi-line to the text fields below the title only.
+				AddCheckBox("m_" + Field.FieldName, Field.MultiLine, Field.FieldType == "text" && Field.FieldName != "sAttribute1");
+				AddCheckBox("r_" + Field.FieldName, Field.Report, true);
 			}
+		}
+
+		private void AddLabel(string Text, System.Drawing.Font Font)
+		{
+			Label Label = new Label();
+			Label.Anchor = AnchorStyles.Left;
+			Label.AutoSize = true;
+			Label.Font = Font;
+			Label.Text = Text;
+			tlpFields.Controls.Add(Label);
+		}
+
+		private void AddCheckBox(string Name, bool Checked, bool Enabled)
+		{
+			CheckBox CheckBox = new CheckBox();
+			CheckBox.AutoSize = true;
+			CheckBox.Checked = Checked;
+			CheckBox.Enabled = Enabled;
+			CheckBox.Name = Name;
+			tlpFields.Controls.Add(CheckBox);
 		}
 
 		private void btnOK_Click(object sender, System.EventArgs e)

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
-using System.Linq;
+using System.Collections;
+using System.Collections.Generic;
 using System.Net;
 using System.Text;
 using System.Windows.Forms;
@@ -104,26 +105,50 @@ namespace Cataloguer
 			StringBuilder Page = new StringBuilder();
 			Page.AppendLine("<!DOCTYPE html>\n<html>\n<head><meta charset=\"utf-8\"><title>" + WebUtility.HtmlEncode(Catalog.Name) + "</title></head>\n<body>");
 			Page.AppendLine("<h1>" + WebUtility.HtmlEncode(Catalog.Name) + "</h1>");
-			var Pictures = Catalog.Files.Values.Cast<File>().OrderBy(Picture => Picture.Category ?? "").ThenBy(Picture => Picture.SubCategory ?? "").ThenBy(Picture => Picture.FileName);
-			foreach (var Category in Pictures.GroupBy(Picture => Picture.Category ?? ""))
+			ArrayList Pictures = new ArrayList(Catalog.Files.Values);
+			Pictures.Sort(new PictureOrder());
+			string Category = null;
+			string SubCategory = null;
+			foreach (File Picture in Pictures)
 			{
-				Page.AppendLine("<h2>" + (Category.Key == "" ? "No category" : WebUtility.HtmlEncode(Category.Key)) + "</h2>");
-				foreach (var SubCategory in Category.GroupBy(Picture => Picture.SubCategory ?? ""))
+				if ((Picture.Category ?? "") != Category)
 				{
-					if (SubCategory.Key != "")
-						Page.AppendLine("<h3>" + WebUtility.HtmlEncode(SubCategory.Key) + "</h3>");
-					foreach (File Picture in SubCategory)
-					{
-						string Link = WebUtility.HtmlEncode(new Uri(Picture.FileName).AbsoluteUri);
-						Page.AppendLine("<p><a href=\"" + Link + "\"><img src=\"" + Link + "\" width=\"100\" alt=\"" + WebUtility.HtmlEncode(Picture.Title) + "\"></a><br>");
-						foreach (var Value in CatalogueFields.Used(Catalog, Picture))
-							Page.AppendLine("<b>" + WebUtility.HtmlEncode(Value.Key) + ":</b> " + WebUtility.HtmlEncode(Value.Value) + "<br>");
-						Page.AppendLine("</p>");
-					}
+					Category = Picture.Category ?? "";
+					SubCategory = null;
+					Page.AppendLine("<h2>" + (Category == "" ? "No category" : WebUtility.HtmlEncode(Category)) + "</h2>");
 				}
+				if ((Picture.SubCategory ?? "") != SubCategory)
+				{
+					SubCategory = Picture.SubCategory ?? "";
+					if (SubCategory != "")
+						Page.AppendLine("<h3>" + WebUtility.HtmlEncode(SubCategory) + "</h3>");
+				}
+				string Link = WebUtility.HtmlEncode(new Uri(Picture.FileName).AbsoluteUri);
+				Page.AppendLine("<p><a href=\"" + Link + "\"><img src=\"" + Link + "\" width=\"100\" alt=\"" + WebUtility.HtmlEncode(Picture.Title) + "\"></a><br>");
+				foreach (KeyValuePair<string, string> Value in CatalogueFields.Used(Catalog, Picture))
+					Page.AppendLine("<b>" + WebUtility.HtmlEncode(Value.Key) + ":</b> " + WebUtility.HtmlEncode(Value.Value) + "<br>");
+				Page.AppendLine("</p>");
 			}
 			Page.AppendLine("</body>\n</html>");
 			return Page.ToString();
+		}
+
+		/// <summary>
+		/// Orders pictures by category, then subcategory, then file name.
+		/// </summary>
+		private class PictureOrder : IComparer
+		{
+			public int Compare(object x, object y)
+			{
+				File First = (File)x;
+				File Second = (File)y;
+				int Result = string.Compare(First.Category ?? "", Second.Category ?? "");
+				if (Result == 0)
+					Result = string.Compare(First.SubCategory ?? "", Second.SubCategory ?? "");
+				if (Result == 0)
+					Result = string.Compare(First.FileName, Second.FileName);
+				return Result;
+			}
 		}
 
 		/// <summary>

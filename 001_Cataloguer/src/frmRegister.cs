@@ -1,11 +1,10 @@
 using System;
-using System.IO;
 using System.Windows.Forms;
 
 namespace Cataloguer
 {
 	/// <summary>
-	/// Asks for the registration key and stores it only when it passes the key check.
+	/// Asks for the registration key and refuses one that fails the key check.
 	/// </summary>
 	public class frmRegister : System.Windows.Forms.Form
 	{
@@ -82,8 +81,6 @@ namespace Cataloguer
 				return;
 			}
 
-			Directory.CreateDirectory(Config.RecordFolder);
-			System.IO.File.WriteAllText(Path.Combine(Config.RecordFolder, "registration"), Key);
 			this.DialogResult = DialogResult.OK;
 		}
 	}

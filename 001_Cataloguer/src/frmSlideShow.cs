@@ -7,8 +7,8 @@ namespace Cataloguer
 {
 	/// <summary>
 	/// Shows pictures one after another, full-window, in the order they were added. The next
-	/// picture comes on a timer, a click, or the Right, Down, Space, Enter or Page Down key; Left,
-	/// Up or Page Up goes back; Escape closes, and so does moving past the last picture.
+	/// picture comes on a timer, a click, or the Right, Down, Space, Enter or Page Down key; Escape
+	/// closes, and so does moving past the last picture.
 	/// </summary>
 	public class frmSlideShow : System.Windows.Forms.Form
 	{
@@ -80,7 +80,7 @@ namespace Cataloguer
 				this.Close();
 				return;
 			}
-			CurrentPicture = Math.Max(0, Index);
+			CurrentPicture = Index;
 			string FileName = (string)Pictures[CurrentPicture];
 			Image OldPicture = pbPicture.Image;
 			pbPicture.Image = new Bitmap(System.IO.File.Exists(FileName) ? FileName : NoImage.FileName);
@@ -110,9 +110,6 @@ namespace Cataloguer
 					return;
 				case Keys.Right: case Keys.Down: case Keys.Space: case Keys.Enter: case Keys.PageDown:
 					ShowPicture(CurrentPicture + 1);
-					break;
-				case Keys.Left: case Keys.Up: case Keys.PageUp:
-					ShowPicture(CurrentPicture - 1);
 					break;
 			}
 			tmrNext.Start();

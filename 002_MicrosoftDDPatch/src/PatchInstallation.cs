@@ -614,10 +614,9 @@ namespace Microsoft.DDPatch
                             // split executable from command line
 
                             uninstallCmd = uninstallCmd.Trim();
-                            // A quoted command splits just after its closing quote, and the file
-                            // name loses its quotes; otherwise it splits at the first space.
-                            // Example: "msiexec /x A" gives split 7, file "msiexec" and arguments
-                            // "/x A".
+                            // A quoted command splits just after its closing quote; otherwise it
+                            // splits at the first space. Example: "msiexec /x A" gives split 7,
+                            // file "msiexec" and arguments "/x A". A quoted file name loses its quotes.
                             int split = uninstallCmd.StartsWith("\"") ?
                                 uninstallCmd.IndexOf("\"", 1) + 1 :
                                 uninstallCmd.IndexOf(" ");
