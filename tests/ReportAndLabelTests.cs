@@ -156,7 +156,7 @@ namespace Tests
 			var lastJob = LastJob();
 			using (new Ui())
 				Ui.Call(print, "btnPrint_Click", this, EventArgs.Empty);
-			Printed(lastJob);
+			Assert.Equal(3, Printed(lastJob).Count(c => c == '\f'));
 		}
 
 		[Fact]
