@@ -207,6 +207,12 @@ namespace CrystalDecisions.Windows.Forms
 			return rows;
 		}
 
+		/// <summary>A row's height: its picture's or its lines', whichever is taller.</summary>
+		static int Height(Tuple<Image, string[]> row, int lineHeight)
+		{
+			return Math.Max(row.Item1 == null ? 0 : PictureSize, row.Item2.Length * lineHeight);
+		}
+
 		/// <summary>
 		/// Draws the rows from first on, down from the top of bounds, and returns the index of the
 		/// first row that does not fit; a row is drawn on a page of its own when it fits no page.
@@ -220,7 +226,7 @@ namespace CrystalDecisions.Windows.Forms
 			for (; i < rows.Count; i++)
 			{
 				var row = rows[i];
-				var height = Math.Max(row.Item1 == null ? 0 : PictureSize, row.Item2.Length * lineHeight);
+				var height = Height(row, lineHeight);
 				if (y + height > bounds.Bottom && i > first)
 					break;
 				var x = bounds.Left;
@@ -240,7 +246,7 @@ namespace CrystalDecisions.Windows.Forms
 		static Bitmap Render(List<Tuple<Image, string[]>> rows)
 		{
 			var lineHeight = SystemFonts.DefaultFont.Height + 2;
-			var height = rows.Sum(r => Math.Max(r.Item1 == null ? 0 : PictureSize, r.Item2.Length * lineHeight) + 12) + 12;
+			var height = rows.Sum(r => Height(r, lineHeight) + 12) + 12;
 			var bitmap = new Bitmap(640, Math.Max(height, 100));
 			using (var g = Graphics.FromImage(bitmap))
 			{
