@@ -129,17 +129,17 @@ namespace Tests
 			var title = new LocalizedString { ENU = "Update", DEU = "Aktualisierung" };
 			Assert.Equal("Update", title[9999]);
 			Assert.Throws<ArgumentOutOfRangeException>(() => title[9999] = "x");
-			var culture = Thread.CurrentThread.CurrentCulture;
+			var culture = Thread.CurrentThread.CurrentUICulture;
 			try
 			{
-				Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+				Thread.CurrentThread.CurrentUICulture = new CultureInfo("de-DE");
 				Assert.Equal("Aktualisierung", title.ToString());
-				Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
+				Thread.CurrentThread.CurrentUICulture = new CultureInfo("fr-FR");
 				Assert.Equal("Update", title.ToString());
 			}
 			finally
 			{
-				Thread.CurrentThread.CurrentCulture = culture;
+				Thread.CurrentThread.CurrentUICulture = culture;
 			}
 		}
 	}

@@ -148,6 +148,7 @@ namespace Tests
 		[InlineData("1.0.4", true)]
 		[InlineData("1.0.5", false)]
 		[InlineData("2.0", false)]
+		[InlineData("1", true)]
 		[InlineData("", true)]
 		public void VersionMatchesAsManyFieldsAsTheTargetGives(string target, bool matches)
 		{
@@ -203,6 +204,11 @@ namespace Tests
 			Environment.SetEnvironmentVariable("MSIEXEC_EXIT_CODE", "5");
 			Assert.Equal(5, PatchRunner.Run("/U", "/Q"));
 			Assert.Equal("msiexec /uninstall {6E1F8A7C}", Assert.Single(Runs()));
+			// A command that is a path alone gets no arguments.
+			using (var key = Registry.LocalMachine.CreateSubKey(UninstallKey))
+				key.SetValue("UninstallString", "msiexec.exe");
+			Assert.Equal(5, PatchRunner.Run("/U", "/Q"));
+			Assert.Equal("msiexec ", Runs().Last());
 		}
 
 		[Fact]

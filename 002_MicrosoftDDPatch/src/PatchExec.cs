@@ -121,7 +121,7 @@ namespace Microsoft.DDPatch
 
 			foreach (var arg in args)
 			{
-				if (arg[0] != '/' && arg[0] != '-')
+				if (arg.Length < 2 || (arg[0] != '/' && arg[0] != '-'))
 				{
 					Usage();
 					return -1;

@@ -133,6 +133,7 @@ namespace Microsoft.DDPatch
 				db.Execute(string.Format(
 					"INSERT INTO `{0}` (`Name`, `Data`) VALUES (?, ?)", 
 						tableName), record);
+				stmCab.Dispose();
 			}
 		}
 

@@ -360,7 +360,9 @@ namespace Microsoft.DDPatch
                 return false;
 
             Version productVersionMinMaj = new Version(productVersion);
-            Version targetVersionMinMaj = new Version(targetVersion);
+            // Version needs at least two fields, so a target of one field gets ".0", which is not
+            // compared.
+            Version targetVersionMinMaj = new Version(targetVersion.IndexOf('.') < 0 ? targetVersion + ".0" : targetVersion);
 
             // The count of dot-separated fields in the target decides how many parts are compared;
             // Revision is never compared.
@@ -627,8 +629,8 @@ namespace Microsoft.DDPatch
                                     uninstallCmd);
 
                             // The character at split is the separator, so arguments start one past
-                            // it.
-                            if (split + 1 < uninstallCmd.Length)
+                            // it; a command with no separator has no arguments.
+                            if (split > 0 && split + 1 < uninstallCmd.Length)
                                 psi.Arguments = uninstallCmd.Substring(split + 1);
 
                             // The file-name test is case-insensitive, so "HotFix.exe" also gets

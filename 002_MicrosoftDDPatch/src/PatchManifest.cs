@@ -282,7 +282,7 @@ namespace Microsoft.DDPatch
         {
             // Uses the current UI culture's locale id, and falls back to ENU when that language's
             // string is null.
-            string s = this[CultureInfo.CurrentCulture.LCID];
+            string s = this[CultureInfo.CurrentUICulture.LCID];
             return (s == null) ? ENU : s;
         }
     }
