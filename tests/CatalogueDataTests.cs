@@ -41,6 +41,7 @@ namespace Tests
 			var catalog = Load(file);
 			Picture(catalog, "red.jpg", new DateTime(2004, 6, 1), 12.5m, true);
 			catalog.Files.Add(Path.Combine(Pictures, "green.jpg"));
+			Assert.Throws<Exception>(() => catalog.Files.Add(Path.Combine(Pictures, "green.jpg")));
 			catalog.Close();
 
 			var again = Load(file);
@@ -55,14 +56,25 @@ namespace Tests
 		[Fact]
 		public void SearchesCompareDatesNumbersAndYesNoByValue()
 		{
-			var catalog = Load(NewCatalogue());
-			Picture(catalog, "red.jpg", new DateTime(2004, 6, 1), 9.5m, true);
-			Picture(catalog, "green.jpg", new DateTime(2010, 1, 15), 10.25m, false);
-			Assert.Equal(new[] { "green.jpg" }, Found(catalog, "dAttribute1", ">", "2005 Jan 1"));
-			Assert.Equal(new[] { "red.jpg" }, Found(catalog, "dAttribute1", "<=", "2004/6/1"));
-			Assert.Equal(new[] { "green.jpg" }, Found(catalog, "mAttribute1", ">", "10"));
-			Assert.Equal(new[] { "red.jpg" }, Found(catalog, "bAttribute1", "=", "1"));
-			Assert.Equal(new[] { "green.jpg", "red.jpg" }, Found(catalog, "sAttribute2", "like", "o'neil"));
+			// A regional format with the day first and a decimal comma.
+			var culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				var catalog = Load(NewCatalogue());
+				Picture(catalog, "red.jpg", new DateTime(2004, 6, 1), 9.5m, true);
+				Picture(catalog, "green.jpg", new DateTime(2010, 1, 15), 10.25m, false);
+				Assert.Equal(new[] { "green.jpg" }, Found(catalog, "dAttribute1", ">", "2005 Jan 1"));
+				Assert.Equal(new[] { "red.jpg" }, Found(catalog, "dAttribute1", "<=", "2004/6/1"));
+				Assert.Equal(new[] { "green.jpg" }, Found(catalog, "mAttribute1", ">", "10"));
+				Assert.Equal(new[] { "green.jpg" }, Found(catalog, "mAttribute1", ">", "9,75"));
+				Assert.Equal(new[] { "red.jpg" }, Found(catalog, "bAttribute1", "=", "1"));
+				Assert.Equal(new[] { "green.jpg", "red.jpg" }, Found(catalog, "sAttribute2", "like", "o'neil"));
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]
@@ -72,6 +84,7 @@ namespace Tests
 			var file = NewCatalogue();
 			var catalog = workspace.Catalogs.LoadCatalog(file);
 			Assert.True(workspace.Catalogs.IsLoaded(file));
+			Assert.Same(catalog, workspace.Catalogs[0]);
 			Assert.False(workspace.Catalogs.IsLoaded(Path.Combine(Folder, "Other.cml")));
 			catalog.Close();
 			Assert.False(workspace.Catalogs.IsLoaded(file));

@@ -136,6 +136,19 @@ namespace Tests
 			Assert.Contains("X-Attachment: " + Path.Combine(Pictures, "red.jpg") + "\n", message);
 			Assert.EndsWith("\n\nHave a look.\n", message);
 
+			// In the browser view only its selection is attached.
+			Main.Size = new System.Drawing.Size(1280, 1000);
+			Ui.Call(window, "mnuPhotoInfo_Click", this, EventArgs.Empty);
+			tree.SelectedNode = tree.Nodes[0].Nodes[0];
+			var browser = Ui.Field<ListBox>(window, "ibImageBrowser");
+			browser.SelectedIndex = 0;
+			var sent = Directory.GetFiles(outbox);
+			using (new Ui(typing("ann@example.org")))
+				Ui.Call(window, "mnuEmail_Click", this, EventArgs.Empty);
+			message = System.IO.File.ReadAllText(Directory.GetFiles(outbox).Except(sent).Single());
+			Assert.Contains("X-Attachment: " + Path.Combine(Pictures, "green.jpg") + "\n", message);
+			Assert.DoesNotContain("red.jpg", message);
+
 			using (var ui = new Ui())
 			{
 				Open(NewCatalogue("Empty.cml"));

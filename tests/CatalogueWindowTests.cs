@@ -175,6 +175,19 @@ namespace Tests
 				Ui.Call(window, "menuItem4_Click_1", this, EventArgs.Empty);
 			}
 			Assert.Equal(new[] { "red.jpg" }, window.Catalog.Files.Keys.Cast<string>().Select(Path.GetFileName));
+
+			// In the browser view its own selection is removed; clearing that selection is no error.
+			// The main window is given a screen's room, so that the browser shows its pictures.
+			Main.Size = new Size(1280, 1000);
+			Ui.Call(window, "mnuPhotoInfo_Click", this, EventArgs.Empty);
+			tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0];
+			var browser = Control<ListBox>("ibImageBrowser");
+			browser.SelectedIndex = 0;
+			browser.ClearSelected();
+			browser.SelectedIndex = 0;
+			using (new Ui(DialogResult.Yes))
+				Ui.Call(window, "menuItem2_Click", this, EventArgs.Empty);
+			Assert.Empty(window.Catalog.Files);
 		}
 
 		[Fact]
@@ -230,6 +243,22 @@ namespace Tests
 			Ui.Call(window, "mnuXLarge_Click", this, EventArgs.Empty);
 			Assert.Equal(108, pictures.LargeImageList.ImageSize.Width);
 			Assert.Equal(new[] { "green.jpg" }, Shown());
+
+			// In the browser view its selection is exported, not the whole node (here the root).
+			Main.Size = new Size(1280, 1000);
+			Ui.Call(window, "mnuPhotoInfo_Click", this, EventArgs.Empty);
+			tree.SelectedNode = tree.Nodes[0];
+			Control<ListBox>("ibImageBrowser").SelectedIndex = 0;
+			target = PatchRunner.TempFolder();
+			using (new Ui(form =>
+			{
+				var dialog = form.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(form) as FolderBrowserDialog;
+				if (dialog != null)
+					dialog.SelectedPath = target;
+				return DialogResult.OK;
+			}))
+				Ui.Call(window, "mnuExportToFolder_Click", this, EventArgs.Empty);
+			Assert.Equal(new[] { "yellow.png" }, Directory.GetFiles(target).Select(Path.GetFileName));
 		}
 	
 		[Fact]
@@ -252,7 +281,7 @@ namespace Tests
 		public void FilterTextWritesEachFieldTypeAndRefusesBadValues()
 		{
 			Func<string, Field> field = name => (Field)window.Catalog.Fields[name];
-			var june = "#" + new DateTime(2004, 6, 1) + "#";
+			var june = "#06/01/2004#";
 			Assert.Equal(new[] { "dAttribute1 >" + june, "dAttribute1 =" + june, "dAttribute1 <" + june },
 				new[] { field("dAttribute1").FilterText(">", "2004-06-01"), field("dAttribute1").FilterText("=", "2004 June 1"), field("dAttribute1").FilterText("<", "2004/Jun/1") });
 			Assert.Equal("sAttribute1 like'%O''Neil%%%'", field("sAttribute1").FilterText("like", "O'Neil%"));

@@ -37,6 +37,8 @@ namespace Tests
 		[Fact]
 		public void BrowsingAFolderShowsItsPicturesInBothViews()
 		{
+			// A file that is no picture is left out of the thumbnails.
+			System.IO.File.WriteAllText(Path.Combine(Pictures, "broken.jpg"), "not a picture");
 			Browse(Pictures);
 			Assert.Equal(new[] { "red.jpg", "green.jpg", "yellow.png" }.Select(n => Path.Combine(Pictures, n)).OrderBy(n => n),
 				Main.lFolderImages.Items.Cast<ListViewItem>().Select(i => (string)i.Tag).OrderBy(n => n));
@@ -55,6 +57,14 @@ namespace Tests
 			Ui.Call(Main, "menuItem4_Click", this, EventArgs.Empty);
 			var viewer = Application.OpenForms.OfType<frmViewImage>().Single();
 			Assert.Equal(300, viewer.pictureBox1.Image.Height);
+
+			// A folder that may not be read (here, even by root) is reported, and the status cleared.
+			using (var ui = new Ui())
+			{
+				Browse("/proc/1/map_files");
+				Assert.Contains("An error occurred while loading the folder's pictures", Assert.Single(ui.Shown));
+			}
+			Assert.Equal("", Ui.Field<DataDynamics.SharpUI.Toolbars.Statusbar>(Main, "StatusBar").Text);
 		}
 
 		[Fact]
@@ -67,6 +77,15 @@ namespace Tests
 			var window = (frmCatalog)Assert.Single(Main.MdiChildren);
 			Assert.Equal("Holidays", window.Catalog.Name);
 			Assert.Equal(17, window.Catalog.Fields.Count);
+			window.Catalog.Files.Add(Path.Combine(Pictures, "red.jpg"));
+
+			// Choosing the open catalogue's file again is refused, and its pictures are kept.
+			using (var ui = new Ui(form => form.Text == "Save new catalog file" ? Ui.Choose(form, file) : DialogResult.OK))
+			{
+				Ui.Call(Main, "cmNew_Executed", this, null);
+				Assert.Contains("This catalogue is already open.", ui.Shown.Last());
+			}
+			Assert.Single(new Workspace().Catalogs.LoadCatalog(file).Files);
 
 			using (new Ui(DialogResult.Cancel))
 				Ui.Call(Main, "cmNew_Executed", this, null);

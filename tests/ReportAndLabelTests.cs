@@ -81,6 +81,15 @@ namespace Tests
 		[Fact]
 		public void AReportWithoutFieldsOrPicturesTellsAndCloses()
 		{
+			// The last text fields count as report fields too.
+			foreach (Field field in window.Catalog.Fields.Values)
+				field.Report = field.FieldName == "sAttribute6";
+			using (var ui = new Ui())
+			{
+				window.StartReport();
+				Assert.Empty(ui.Shown);
+			}
+			PrintWindow().Close();
 			foreach (Field field in window.Catalog.Fields.Values)
 				field.Report = false;
 			using (var ui = new Ui())

@@ -29,6 +29,7 @@ namespace Cataloguer
         public void Close()
         {
             Parent.Remove(CatalogFile);
+            _Conn.Close();
         }
 
         #endregion

@@ -40,7 +40,8 @@ namespace Cataloguer
 		{
 			get
 			{
-                return this[index];
+                // The hashtable is keyed by catalogue file, so the index counts through its values.
+                return (Catalog)new ArrayList(Values)[index];
 			}
 		}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Cataloguer
 {
@@ -51,7 +52,7 @@ namespace Cataloguer
 				}
 				catch (Exception ex)
 				{
-					string s = ex.Source;
+					this.Parent.Catalog.Parent.Parent.HandleError(ex, "adding field to catalogue");
 				}
 				finally
 				{
@@ -138,7 +139,8 @@ namespace Cataloguer
 						{
 							throw new Exception("Please specify the date by supplying the year, then month, then day, seperated by spaces, commas, forward slashes, or dashes. For example 2004-06-01, 2004 June 1, or 2004/Jun/1. " + FriendlyName + " '" + Criteria +"' is not allowed.");
 						}
-						SQL += "#" + Temp + "#";
+						// Jet reads a #date# literal as month/day/year whatever the regional format.
+						SQL += "#" + Temp.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture) + "#";
 						break;
 					case "text":
 						if( Operator == "like" )
@@ -157,7 +159,7 @@ namespace Cataloguer
 						{
 							throw new Exception(Criteria + " is not a number.");
 						}
-						SQL = SQL + Number;
+						SQL = SQL + Number.ToString(CultureInfo.InvariantCulture);
 						break;
 					case "boolean":
 						Criteria = Criteria.Replace(" ", "");
@@ -188,7 +190,7 @@ namespace Cataloguer
 						{
 							throw new Exception(Criteria + " is not a valid amount.");
 						}
-						SQL = SQL + Money;
+						SQL = SQL + Money.ToString(CultureInfo.InvariantCulture);
 						break;					
 					default:
 						SQL = SQL + Criteria;

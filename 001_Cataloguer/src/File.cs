@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 
 namespace Cataloguer
@@ -144,8 +145,8 @@ namespace Cataloguer
                            + " fil_files.fil_iAttribute2 = " + iAttribute2 + ", "
                            + " fil_files.fil_iAttribute3 = " + iAttribute3 + ", "
                            + " fil_files.fil_iAttribute4 = " + iAttribute4 + ", "
-                           + " fil_files.fil_mAttribute1 = " + mAttribute1 + ", "
-                           + " fil_files.fil_mAttribute2 = " + mAttribute2 + ", "
+                           + " fil_files.fil_mAttribute1 = " + mAttribute1.ToString(CultureInfo.InvariantCulture) + ", "
+                           + " fil_files.fil_mAttribute2 = " + mAttribute2.ToString(CultureInfo.InvariantCulture) + ", "
                            + " fil_files.fil_bAttribute1 = " + bAttribute1 + ", "
                            + " fil_files.fil_bAttribute2 = " + bAttribute2 + ", "
                            + " fil_files.fil_dAttribute1 = '" + dAttribute1.Date + "', "

@@ -50,6 +50,9 @@ namespace Cataloguer
 		{						
 			if (FileName.Trim().Length == 0)
 				throw new Exception("You cannot add a file without a proper file name");
+			// Checked before the row is saved, so a file is never stored twice.
+			if (ContainsKey(FileName))
+				throw new Exception("The file " + FileName + " is already in the catalogue");
 			
 			// correct Subcategory & category if needed			
 			if (SubCategory == null)
@@ -103,6 +106,7 @@ namespace Cataloguer
 
 		public void LoadEnum(string Category, string SubCategory)
 		{
+            System.Data.OleDb.OleDbDataReader reader = null;
             try
             {
 
@@ -121,7 +125,7 @@ namespace Cataloguer
                     comm.Parameters.Add(new System.Data.OleDb.OleDbParameter("@fil_Category", Category));
                 if (SubCategory != null)
                     comm.Parameters.Add(new System.Data.OleDb.OleDbParameter("@fil_SubCategory", SubCategory));
-                System.Data.OleDb.OleDbDataReader reader = comm.ExecuteReader();
+                reader = comm.ExecuteReader();
                 Clear();
                 while (reader.Read())
                 {
@@ -164,6 +168,9 @@ namespace Cataloguer
             }
             catch( Exception ex )
             {
+                // The reader is closed, so the shared connection can run later commands.
+                if (reader != null)
+                    reader.Close();
                 Catalog.Parent.Parent.HandleError(ex, "loading files from CML file");
             }
 		}

@@ -1122,7 +1122,7 @@ namespace Cataloguer
 			// 
 			// helpProvider1
 			// 
-			this.helpProvider1.HelpNamespace = "C:\\Projects\\Cataloguer\\HTMLHelp\\Cataloguer.chm";
+			this.helpProvider1.HelpNamespace = Environment.SystemDirectory.ToString() + "\\NORRALIN\\Cataloguer\\NORRALIN Cataloguer.chm";
 			// 
 			// uiToolbarManager1
 			// 

@@ -320,17 +320,22 @@ namespace Cataloguer
                 {
                     string FileName = File.FileName;
 
+                    // With its handle made, the ImageList copies each picture as it is added, so
+                    // the decoded file is released at once.
+                    IntPtr ImageListHandle = ImageList.Handle;
                     if (System.IO.File.Exists(FileName))
                     {
                         // Each picture is loaded as a full Bitmap, and the ImageList scales it to
                         // its ImageSize.
-                        ImageList.Images.Add(new Bitmap(FileName));
+                        using (Bitmap Picture = new Bitmap(FileName))
+                            ImageList.Images.Add(Picture);
                     }
                     else
                     {
                         // A file missing from disk still gets a placeholder image, so every list
                         // item has its own image index.
-                        ImageList.Images.Add(new Bitmap(NoImage.FileName));
+                        using (Bitmap Picture = new Bitmap(NoImage.FileName))
+                            ImageList.Images.Add(Picture);
                     }
 
                     ListViewItem item = new ListViewItem();
@@ -637,7 +642,7 @@ namespace Cataloguer
         /// </summary>
         private void ibImageBrowser_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            if (ibImageBrowser.SelectedItems == null)
+            if (ibImageBrowser.SelectedItems.Count == 0)
             {
                 return;
             }
@@ -941,7 +946,7 @@ namespace Cataloguer
             {
                 foreach (ListViewItem item in ibImageBrowser.SelectedItems)
                 {
-                    File file = (File)Catalog.Files[(File)item.Tag];
+                    File file = (File)Catalog.Files[item.Tag];
                     SelectedFile = null;
                     file.Remove();
                 }

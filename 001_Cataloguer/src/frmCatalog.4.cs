@@ -113,7 +113,7 @@ namespace Cataloguer
 					// A null result adds nothing, and any text is prefixed with "fil_".
 					sFilterStr = f.FilterText(this.cOperator1.Text, sCrit2);
 						
-					if(sFilterStr != null) this.Catalog.Filter += " and fil_" + sFilterStr;
+					if(sFilterStr != null) { this.Catalog.Filter += " and fil_" + sFilterStr; bFilterSet = true; }
 				}
 
 				if(cAnd2.Checked && tCrit2.Text != "")
@@ -131,8 +131,8 @@ namespace Cataloguer
 					if(sFilterStr != null) this.Catalog.Filter += " and fil_" + sFilterStr;
 				}
 		
-				// Reloads only when a category was chosen or the field criterion evaluated last
-				// produced filter text; otherwise the click leaves the list unchanged.
+				// Reloads only when a category was chosen or a field criterion produced filter
+				// text; otherwise the click leaves the list unchanged.
 				if(sFilterStr != null || bFilterSet)
 				{
 					// Marks the enumeration as filtered so the show-all button knows it must
@@ -422,13 +422,13 @@ namespace Cataloguer
 			}
 			else
 			{
-				// In the browser view the code passes the item's Tag, cast to File, as the key
-				// into Catalog.Files.
+				// In the browser view the item's Tag is also the file name that keys
+				// Catalog.Files.
 				if(ibImageBrowser.SelectedItems.Count > 0)
 				{
 					foreach(System.Windows.Forms.ListViewItem SelectedImage in ibImageBrowser.SelectedItems)
 					{
-						File FileItem = (File)this.Catalog.Files[(File)SelectedImage.Tag];
+						File FileItem = (File)this.Catalog.Files[SelectedImage.Tag];
 						FrmSlideShow.AddPicture(FileItem.FileName);	
 						iCounter++;
 					}
@@ -587,7 +587,9 @@ namespace Cataloguer
 				// passed.
 				mnuPrintImage_Click(null, null);			
 			}
-
+			// The viewer and its picture are released, so the picture file is no longer held.
+			frmView.pictureBox1.Image.Dispose();
+			frmView.Dispose();
 		}
 
 		private void mnuRefresh_Click(object sender, System.EventArgs e)
@@ -737,7 +739,7 @@ namespace Cataloguer
 			{
 				foreach(ListViewItem SelectedImage in ibImageBrowser.Items)
 				{
-					File FileItem = (File)this.Catalog.Files[(File)SelectedImage.Tag];
+					File FileItem = (File)this.Catalog.Files[SelectedImage.Tag];
 					SelectedFile = null;
 					FileItem.Remove();
 				}
@@ -827,6 +829,7 @@ namespace Cataloguer
 							SelectedImage = new Bitmap(NoImage.FileName);
 						}
 					e.Graphics.DrawImage(SelectedImage, 10, 10, SelectedImage.Width, SelectedImage.Height);
+					SelectedImage.Dispose();
 				}
 				else
 				{	
@@ -841,6 +844,7 @@ namespace Cataloguer
 					string sImage = ((vbAccelerator.Components.ListBox.EXIFListBoxItem)ibImageBrowser.SelectedItems[0]).FileName;
 					SelectedImage = new Bitmap(sImage);
 					e.Graphics.DrawImage(SelectedImage, 10, 10, SelectedImage.Width, SelectedImage.Height);
+					SelectedImage.Dispose();
 				}
 				else
 				{	
@@ -875,11 +879,13 @@ namespace Cataloguer
 			string category;
 			string subcategory;
 			File[] files = new File[0];
-			if (lvImages.SelectedItems.Count > 0)
+			// The selection of the active view; the browser's items carry the file name in Tag too.
+			System.Collections.IList SelectedItems = CurrentView == CurrentViews.ThumbnailView ? (System.Collections.IList)lvImages.SelectedItems : ibImageBrowser.SelectedItems;
+			if (SelectedItems.Count > 0)
 			{
-				files = new File[lvImages.SelectedItems.Count];
+				files = new File[SelectedItems.Count];
 				i=0;
-				foreach(ListViewItem SelectedImage in lvImages.SelectedItems)
+				foreach(ListViewItem SelectedImage in SelectedItems)
 				{
 					File FileItem = (File)this.Catalog.Files[SelectedImage.Tag];
 					files[i] = FileItem;
@@ -1013,11 +1019,13 @@ namespace Cataloguer
 			{
 				int i;
 				File[] files = new File[0];
-				if(lvImages.SelectedItems.Count > 0)
+				// The selection of the active view, as for the export.
+				System.Collections.IList SelectedItems = CurrentView == CurrentViews.ThumbnailView ? (System.Collections.IList)lvImages.SelectedItems : ibImageBrowser.SelectedItems;
+				if(SelectedItems.Count > 0)
 				{
-					files = new File[lvImages.SelectedItems.Count];
+					files = new File[SelectedItems.Count];
 					i = 0;
-					foreach(ListViewItem SelectedImage in lvImages.SelectedItems)
+					foreach(ListViewItem SelectedImage in SelectedItems)
 					{
 						File FileItem = (File)this.Catalog.Files[SelectedImage.Tag];
 						files[i]=FileItem;

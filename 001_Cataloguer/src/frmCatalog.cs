@@ -222,8 +222,9 @@ namespace Cataloguer {
 
 				if (SaveDialog.ShowDialog() == DialogResult.OK) {
 					// The copy is made with overwrite set to true, so any file already at the
-					// chosen path is replaced by the template.
-					System.IO.File.Copy(Cataloguer.Workspace.Config.CMLTemplate, SaveDialog.FileName, true);
+					// chosen path is replaced by the template, unless that catalogue is open here.
+					if (!Workspace.Catalogs.IsLoaded(SaveDialog.FileName))
+						System.IO.File.Copy(Cataloguer.Workspace.Config.CMLTemplate, SaveDialog.FileName, true);
 					CatalogFile = SaveDialog.FileName;
 				}
 				else {

@@ -478,7 +478,7 @@ namespace Cataloguer
 			// 
 			// helpProvider1
 			// 
-			this.helpProvider1.HelpNamespace = "C:\\Projects\\Cataloguer\\HTMLHelp\\Cataloguer.chm";
+			this.helpProvider1.HelpNamespace = Environment.SystemDirectory.ToString() + "\\NORRALIN\\Cataloguer\\NORRALIN Cataloguer.chm";
 			// 
 			// uiToolbarManager1
 			// 
@@ -1173,19 +1173,20 @@ namespace Cataloguer
 				
 			if(dlgOpen.ShowDialog() == DialogResult.OK)
 			{
-				// The wait window is hidden on every exit path below.
+				// The wait window is closed on every exit path below.
 				frmWait Wait = new frmWait();
 				Wait.Show();
 
 				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
 				// Ok, let's check if this a valid catalog
+				System.Data.OleDb.OleDbConnection objConn = null;
 				try
 				{
 				
 					// Jet opens the chosen file as a database; a file it cannot open throws here
 					// and is treated as not a catalogue.
-					System.Data.OleDb.OleDbConnection objConn = new System.Data.OleDb.OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;" 
+					objConn = new System.Data.OleDb.OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;" 
 						+ "Data Source=" + dlgOpen.FileName );
 					objConn.Open();
 	
@@ -1208,7 +1209,8 @@ namespace Cataloguer
 				}
 				catch(Exception)
 				{
-					Wait.Hide();
+					if (objConn != null) objConn.Close();
+					Wait.Close();
 					Wait = null;
 					MessageBox.Show("The selected file is not a NORRALIN Cataloguer catalogue file.");
 
@@ -1218,7 +1220,7 @@ namespace Cataloguer
                 // Check if the file is already open
                 if (Workspace.Catalogs.IsLoaded(dlgOpen.FileName) == true)
 				{
-					Wait.Hide();
+					Wait.Close();
 					Wait = null;
 					MessageBox.Show("This catalogue is already open. Please close it before trying to overwrite it.");
 					return;
@@ -1228,7 +1230,7 @@ namespace Cataloguer
                 // catalogue window.
                 OpenCatalog( dlgOpen.FileName );
 
-				Wait.Hide();
+				Wait.Close();
 				Wait = null;
 
 				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
@@ -1316,7 +1318,16 @@ namespace Cataloguer
 
 		private void dirListBox1_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			LoadFolderImages(dirListBox1.Path);
+			// A folder that may not be read is reported, and the loading message cleared.
+			try
+			{
+				LoadFolderImages(dirListBox1.Path);
+			}
+			catch (UnauthorizedAccessException ex)
+			{
+				StatusBar.Text = "";
+				Workspace.HandleError(ex, "loading the folder's pictures");
+			}
 		}
 
 		private void frmMain_Closing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -1360,6 +1371,7 @@ namespace Cataloguer
             if (Workspace.Catalogs.ActiveCatalog == null)
             {
                 MessageBox.Show("You must create or open a catalogue first before adding files.");
+                Status("");
                 return;
             }
 
@@ -1405,6 +1417,7 @@ namespace Cataloguer
             {
                 // Nothing added and nothing skipped means the selection was empty.
                 MessageBox.Show("Please select an image first before using this command.");
+                Status("");
                 return;
             }
 
@@ -1607,6 +1620,9 @@ namespace Cataloguer
             // restart at 0.
             lFolderImages.Clear();
             FolderImageList.Images.Clear();
+            // With its handle made, the ImageList copies each picture as it is added, so the
+            // decoded files can be released at once.
+            IntPtr FolderImageListHandle = FolderImageList.Handle;
 
             lFolderImages.Columns.Add("File", 100, HorizontalAlignment.Left);
             lFolderImages.Columns.Add("Location", kSplashUpdateInterval_ms, HorizontalAlignment.Left);
@@ -1643,9 +1659,17 @@ namespace Cataloguer
                 // Example: Folder C:\Pics and file C:\Pics\cat.jpg give cat.jpg for the name and
                 // Location texts, and C:\Pics\ for Column 3.
                 string NonFilename = fileName.Replace(Folder, "").Replace("\\", "");
-                // Every match is fully decoded into a Bitmap; an unreadable file throws and stops
-                // the rest of the load.
-                FolderImageList.Images.Add(new Bitmap(fileName));
+                // Every match is fully decoded into a Bitmap, which the ImageList copies; a file
+                // that cannot be read or decoded is left out, and the load goes on.
+                try
+                {
+                    using (Bitmap Picture = new Bitmap(fileName))
+                        FolderImageList.Images.Add(Picture);
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
 
                 ListViewItem item = new ListViewItem(fileName.Replace(Folder, "").Replace("\\", ""));
                 item.SubItems.Add(fileName.Replace(Folder, "").Replace("\\", ""));

@@ -388,6 +388,12 @@ namespace Cataloguer
 			if (((Field)ActiveCatalog.Fields["sAttribute4"]).Report)
 				intColumns++;
 
+			if (((Field)ActiveCatalog.Fields["sAttribute5"]).Report)
+				intColumns++;
+			
+			if (((Field)ActiveCatalog.Fields["sAttribute6"]).Report)
+				intColumns++;
+
 			if (((Field)ActiveCatalog.Fields["iAttribute1"]).Report)
 				intColumns++;
 			
@@ -572,7 +578,7 @@ namespace Cataloguer
 			else if (this.drpLabelsType.SelectedIndex == 2)
 			{
 				// frmPatient stays shown while the images are loaded into the dataset and is
-				// hidden once the report is bound.
+				// closed once the report is bound.
 				frmPatient frmTemp = new frmPatient();
 				frmTemp.Show();
 				
@@ -586,7 +592,7 @@ namespace Cataloguer
 				crReport.SetDatabaseLogon("", "");
 				this.ReportViewer.ReportSource = crReport;
 				
-				frmTemp.Hide();
+				frmTemp.Close();
 				frmTemp = null;
 			}
 			else if (this.drpLabelsType.SelectedIndex == 3)
@@ -603,7 +609,7 @@ namespace Cataloguer
 				crReport.SetDatabaseLogon("", "");
 				this.ReportViewer.ReportSource = crReport;
 				
-				frmTemp.Hide();
+				frmTemp.Close();
 				frmTemp = null;
 			}
 			else if (this.drpLabelsType.SelectedIndex == 4)
@@ -631,17 +637,17 @@ namespace Cataloguer
 				crReport.SetDatabaseLogon("", "");
 				this.ReportViewer.ReportSource = crReport;
 				
-				frmTemp.Hide();
+				frmTemp.Close();
 				frmTemp = null;
 			}
 			else if (this.drpLabelsType.SelectedIndex == 6)
 			{
-				// frmPatient is shown and hidden at once here, since this choice loads no images
+				// frmPatient is shown and closed at once here, since this choice loads no images
 				// up front; images are read page by page while printing.
 				frmPatient frmTemp = new frmPatient();
 				frmTemp.Show();
 
-                frmTemp.Hide();
+                frmTemp.Close();
 				frmTemp = null;
 				
 				// Transfer sheets swap ReportViewer for the print preview control, which renders
@@ -902,6 +908,7 @@ namespace Cataloguer
 					// has into BMP bytes.
 					Bitmap objThumbnail = new Bitmap(objFile.FileName);
 					objThumbnail.Save(bmpFileName, ImageFormat.Bmp);
+					objThumbnail.Dispose();
 					
 					FileStream fsStream = new FileStream(bmpFileName, FileMode.Open, FileAccess.Read);
 					
@@ -1048,6 +1055,7 @@ namespace Cataloguer
 				yCord = (intAvailableHeight - intHeight) / 2;
 			
 			e.Graphics.DrawImage(objBitmap, xCord, yCord, intWidth, intHeight);
+			objBitmap.Dispose();
 			
 			this.intFileListCounter++;
 			this.intTotalPages++;

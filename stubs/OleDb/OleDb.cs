@@ -5,9 +5,9 @@
  * the framework's System.Data already declares this namespace.
  *
  * The SQL the code sends runs as it stands: positional ? parameters and True/False are SQLite's
- * own; a table-qualified column in an UPDATE is unqualified; a Jet #date# literal, and a quoted
- * literal that is a date as DateTime.ToString() writes it, become ISO text, which compares as a
- * date and reads back as one.
+ * own; a table-qualified column in an UPDATE is unqualified; a Jet #date# literal (month first,
+ * as Jet reads it), and a quoted literal that is a date as DateTime.ToString() writes it, become
+ * ISO text, which compares as a date and reads back as one.
  */
 using System.Data.Common;
 using System.Globalization;
@@ -197,7 +197,7 @@ namespace System.Data.OleDb
 					result.Append('\'').Append(part).Append('\'');
 					continue;
 				}
-				part = Regex.Replace(part, "#([^#]*)#", m => "'" + DateTime.Parse(m.Groups[1].Value, CultureInfo.CurrentCulture).ToString(Iso, CultureInfo.InvariantCulture) + "'");
+				part = Regex.Replace(part, "#([^#]*)#", m => "'" + DateTime.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture).ToString(Iso, CultureInfo.InvariantCulture) + "'");
 				if (update)
 					part = Regex.Replace(part, @"\b[A-Za-z_]\w*\.(?=[A-Za-z_])", "");
 				result.Append(part);

@@ -72,7 +72,16 @@ namespace Microsoft.VisualBasic.Compatibility.VB6
 			set
 			{
 				var full = System.IO.Path.GetFullPath(value);
-				var subfolders = Directory.GetDirectories(full).OrderBy(d => d, StringComparer.OrdinalIgnoreCase).ToArray();
+				string[] subfolders;
+				try
+				{
+					subfolders = Directory.GetDirectories(full).OrderBy(d => d, StringComparer.OrdinalIgnoreCase).ToArray();
+				}
+				catch (UnauthorizedAccessException)
+				{
+					// A folder that may not be read shows no subfolders.
+					subfolders = new string[0];
+				}
 				path = full;
 				BeginUpdate();
 				Items.Clear();
