@@ -227,13 +227,15 @@ namespace Tests
 			var target = PatchRunner.TempFolder();
 			System.IO.File.WriteAllText(Path.Combine(target, "green.jpg"), "taken");
 			tree.SelectedNode = tree.Nodes[0].Nodes[0];
-			using (var ui = new Ui(form =>
+			// Answers the folder dialog with the current target.
+			Func<Form, DialogResult> chooseTarget = form =>
 			{
 				var dialog = form.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(form) as FolderBrowserDialog;
 				if (dialog != null)
 					dialog.SelectedPath = target;
 				return DialogResult.OK;
-			}))
+			};
+			using (var ui = new Ui(chooseTarget))
 			{
 				Ui.Call(window, "mnuExportToFolder_Click", this, EventArgs.Empty);
 				Assert.Equal("\nYou have successfully exported 2 files", ui.Shown.Last());
@@ -250,13 +252,7 @@ namespace Tests
 			tree.SelectedNode = tree.Nodes[0];
 			Control<ListBox>("ibImageBrowser").SelectedIndex = 0;
 			target = PatchRunner.TempFolder();
-			using (new Ui(form =>
-			{
-				var dialog = form.GetType().GetField("owner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(form) as FolderBrowserDialog;
-				if (dialog != null)
-					dialog.SelectedPath = target;
-				return DialogResult.OK;
-			}))
+			using (new Ui(chooseTarget))
 				Ui.Call(window, "mnuExportToFolder_Click", this, EventArgs.Empty);
 			Assert.Equal(new[] { "yellow.png" }, Directory.GetFiles(target).Select(Path.GetFileName));
 		}

@@ -285,6 +285,10 @@ namespace Cataloguer
                 }
 
                    
+                    // With its handle made, the ImageList copies each picture as it is added, so
+                    // AddFileToImageList can release each decoded file at once.
+                    IntPtr ImageListHandle = ImageList.Handle;
+
                     // Files are visited in whatever order the collection enumerates its entries,
                     // so the display order follows that order rather than any sort.
                     foreach (DictionaryEntry FileEntry in Catalog.Files)
@@ -320,9 +324,6 @@ namespace Cataloguer
                 {
                     string FileName = File.FileName;
 
-                    // With its handle made, the ImageList copies each picture as it is added, so
-                    // the decoded file is released at once.
-                    IntPtr ImageListHandle = ImageList.Handle;
                     if (System.IO.File.Exists(FileName))
                     {
                         // Each picture is loaded as a full Bitmap, and the ImageList scales it to
