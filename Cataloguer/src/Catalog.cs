@@ -34,7 +34,7 @@ namespace Cataloguer
 
         #endregion
 
-        #region Contructors
+        #region Constructors
 
         public Catalog(Catalogs Parent, string CatalogFile)
 		{

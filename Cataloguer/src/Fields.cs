@@ -39,13 +39,13 @@ namespace Cataloguer
 			Clear();
 			while(reader.Read())
 			{
-                Field file = new Field(this, reader.GetInt32(0), reader.GetString(1));
-                file.FriendlyName = reader.GetString(2);
-                file.MultiLine = reader.GetBoolean(3);
-                file.Used = reader.GetBoolean(4);
-                file.FieldType = reader.GetString(5);
-                file.Report = reader.GetBoolean(6);
-                Add(file.FieldName, file);
+                Field field = new Field(this, reader.GetInt32(0), reader.GetString(1));
+                field.FriendlyName = reader.GetString(2);
+                field.MultiLine = reader.GetBoolean(3);
+                field.Used = reader.GetBoolean(4);
+                field.FieldType = reader.GetString(5);
+                field.Report = reader.GetBoolean(6);
+                Add(field.FieldName, field);
 			}
 			reader.Close();
 		}

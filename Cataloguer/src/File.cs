@@ -46,7 +46,7 @@ namespace Cataloguer
 		}
 		#endregion
 
-		#region Contructors
+		#region Constructors
 
 		public File(Files Parent, int fil_id, string FileName)
 		{
