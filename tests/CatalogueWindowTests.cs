@@ -92,7 +92,7 @@ namespace Tests
 			tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Birds").Nodes[0];
 			Select("red.jpg");
 			Control<TextBox>("t_sAttribute2").Text = "Not kept";
-			Ui.Call(window, "uiButton1_Click", this, EventArgs.Empty);
+			Ui.Call(window, "btnCancelChanges_Click", this, EventArgs.Empty);
 			Assert.Equal("", Control<TextBox>("t_sAttribute2").Text);
 			Control<Control>("t_iAttribute2").Text = "1999";
 			Ui.Call(window, "btnSave_Click", this, EventArgs.Empty);
@@ -156,7 +156,7 @@ namespace Tests
 				Assert.StartsWith("No files found\nThere were no files found for this search.", ui.Shown[1]);
 			}
 
-			Ui.Call(window, "button1_Click", this, EventArgs.Empty);
+			Ui.Call(window, "btnCancel_Click", this, EventArgs.Empty);
 			Assert.True(tree.Visible);
 			Assert.Equal(3, window.Catalog.Files.Count);
 		}
@@ -166,13 +166,13 @@ namespace Tests
 		{
 			using (var ui = new Ui(DialogResult.Yes))
 			{
-				Ui.Call(window, "menuItem2_Click", this, EventArgs.Empty);
+				Ui.Call(window, "mnuRemoveFromCatalogue_Click", this, EventArgs.Empty);
 				Assert.StartsWith("\nPlease select a picture to remove", ui.Shown.Last());
 				Select("yellow.png");
-				Ui.Call(window, "menuItem2_Click", this, EventArgs.Empty);
+				Ui.Call(window, "mnuRemoveFromCatalogue_Click", this, EventArgs.Empty);
 				Assert.Equal("Confirm removal\nDo you really want to remove this picture from the catalogue?", ui.Shown.Last());
 				tree.SelectedNode = tree.Nodes[0].Nodes[0];
-				Ui.Call(window, "menuItem4_Click_1", this, EventArgs.Empty);
+				Ui.Call(window, "mnuRemoveCategory_Click", this, EventArgs.Empty);
 			}
 			Assert.Equal(new[] { "red.jpg" }, window.Catalog.Files.Keys.Cast<string>().Select(Path.GetFileName));
 
@@ -186,7 +186,7 @@ namespace Tests
 			browser.ClearSelected();
 			browser.SelectedIndex = 0;
 			using (new Ui(DialogResult.Yes))
-				Ui.Call(window, "menuItem2_Click", this, EventArgs.Empty);
+				Ui.Call(window, "mnuRemoveFromCatalogue_Click", this, EventArgs.Empty);
 			Assert.Empty(window.Catalog.Files);
 		}
 

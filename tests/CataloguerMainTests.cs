@@ -43,18 +43,18 @@ namespace Tests
 			Assert.Equal(new[] { "red.jpg", "green.jpg", "yellow.png" }.Select(n => Path.Combine(Pictures, n)).OrderBy(n => n),
 				Main.lFolderImages.Items.Cast<ListViewItem>().Select(i => (string)i.Tag).OrderBy(n => n));
 
-			Ui.Call(Main, "menuItem7_Click", this, EventArgs.Empty);
+			Ui.Call(Main, "menuViewDetail_Click", this, EventArgs.Empty);
 			var browser = Ui.Field<ListBox>(Main, "ibImageFiles");
 			Assert.True(browser.Visible);
 			Assert.Single(browser.Items.Cast<EXIFListBoxItem>(), i => i.FileName.EndsWith("red.jpg"));
 
 			Ui.Call(Main, "mnuViewThumbnail_Click", this, EventArgs.Empty);
-			Ui.Call(Main, "menuItem5_Click", this, EventArgs.Empty);
+			Ui.Call(Main, "mnuLarge_Click", this, EventArgs.Empty);
 			Assert.Equal(86, Main.FolderImageList.ImageSize.Width);
 			Assert.Equal(3, Main.FolderImageList.Images.Count);
 
 			Main.lFolderImages.Items.Cast<ListViewItem>().Single(i => ((string)i.Tag).EndsWith("yellow.png")).Selected = true;
-			Ui.Call(Main, "menuItem4_Click", this, EventArgs.Empty);
+			Ui.Call(Main, "mnuViewImage_Click", this, EventArgs.Empty);
 			var viewer = Application.OpenForms.OfType<frmViewImage>().Single();
 			Assert.Equal(300, viewer.pictureBox1.Image.Height);
 

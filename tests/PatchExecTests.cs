@@ -72,7 +72,7 @@ namespace Tests
 		{
 			var folder = PatchRunner.TempFolder();
 			Assert.Equal(0, PatchRunner.Run("/Xm:" + folder));
-			Assert.Equal(File.ReadAllText(Path.Combine(PatchRunner.Root, "002_MicrosoftDDPatch/sample/manifest.xml")), File.ReadAllText(Path.Combine(folder, "manifest.xml")));
+			Assert.Equal(File.ReadAllText(Path.Combine(PatchRunner.Root, "MicrosoftDDPatch/sample/manifest.xml")), File.ReadAllText(Path.Combine(folder, "manifest.xml")));
 		}
 
 		[Fact]

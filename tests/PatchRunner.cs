@@ -16,7 +16,7 @@ namespace Tests
 	public class PatchRunner : MarshalByRefObject
 	{
 		public static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
-		public static readonly string Exe = Path.Combine(Root, "002_MicrosoftDDPatch/bin/Debug/net48/MicrosoftDDPatch.exe");
+		public static readonly string Exe = Path.Combine(Root, "MicrosoftDDPatch/bin/Debug/net48/MicrosoftDDPatch.exe");
 
 		public static int Run(out string[] windows, DialogResult answer, params string[] args)
 		{

@@ -17,7 +17,7 @@ namespace Cataloguer
 		public Fields Parent;
 		public string FieldType;
 
-		#region Contructors
+		#region Constructors
 
 		public Field(Fields Parent, int fld_id, string FieldName)
 		{					

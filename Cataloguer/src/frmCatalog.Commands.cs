@@ -55,7 +55,7 @@ namespace Cataloguer
 		/// Returns to browsing everything: clears the filter, selects the tree root and switches
 		/// back to the tree.
 		/// </summary>
-		private void button1_Click(object sender, System.EventArgs e)
+		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
 			Catalog.Filter = null;
 
@@ -305,7 +305,7 @@ namespace Cataloguer
 			this.LoadCategoryTree();
 		}
 
-		private void menuItem3_Click(object sender, System.EventArgs e)
+		private void mnuViewImage_Click(object sender, System.EventArgs e)
 		{
 			this.PreviewPicture();
 		}
@@ -625,7 +625,7 @@ namespace Cataloguer
 			}
 		}
 
-		private void contextMenu1_Popup(object sender, System.EventArgs e)
+		private void ctxImages_Popup(object sender, System.EventArgs e)
 		{
 
 		}
@@ -703,7 +703,7 @@ namespace Cataloguer
 		/// Removes every picture shown in the current view, not just the selected ones, after a Yes
 		/// answer. No and Cancel both abort.
 		/// </summary>
-		private void menuItem4_Click_1(object sender, System.EventArgs e)
+		private void mnuRemoveCategory_Click(object sender, System.EventArgs e)
 		{
 			int iItemsCount=0;
 			if(CurrentView == CurrentViews.ThumbnailView)

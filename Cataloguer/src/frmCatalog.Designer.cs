@@ -27,10 +27,10 @@ namespace Cataloguer
 			this.components = new System.ComponentModel.Container();
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(frmCatalog));
 			this.lvImages = new System.Windows.Forms.ListView();
-			this.contextMenu1 = new System.Windows.Forms.ContextMenu();
-			this.menuItem2 = new System.Windows.Forms.MenuItem();
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
-			this.menuItem3 = new System.Windows.Forms.MenuItem();
+			this.ctxImages = new System.Windows.Forms.ContextMenu();
+			this.mnuRemoveFromCatalogue = new System.Windows.Forms.MenuItem();
+			this.mnuView = new System.Windows.Forms.MenuItem();
+			this.mnuViewImage = new System.Windows.Forms.MenuItem();
 			this.mnuSlideShow = new System.Windows.Forms.MenuItem();
 			this.mnuThumbnailSize = new System.Windows.Forms.MenuItem();
 			this.mnuXSmall = new System.Windows.Forms.MenuItem();
@@ -50,7 +50,7 @@ namespace Cataloguer
 			this.l_xAttribute1 = new System.Windows.Forms.Label();
 			this.panel2 = new System.Windows.Forms.Panel();
 			this.btnSave = new DataDynamics.SharpUI.Input.UiButton();
-			this.uiButton1 = new DataDynamics.SharpUI.Input.UiButton();
+			this.btnCancelChanges = new DataDynamics.SharpUI.Input.UiButton();
 			this.cCategory = new System.Windows.Forms.ComboBox();
 			this.t_mAttribute1 = new DataDynamics.SharpUI.Input.UiNumericEditBox();
 			this.d_dAttribute1 = new System.Windows.Forms.DateTimePicker();
@@ -171,7 +171,7 @@ namespace Cataloguer
 			((System.ComponentModel.ISupportInitialize)(this.drpRating)).BeginInit();
 			this.panel2.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.btnSave)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.uiButton1)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.btnCancelChanges)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.t_mAttribute1)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataGrid1)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.t_mAttribute2)).BeginInit();
@@ -190,7 +190,7 @@ namespace Cataloguer
 			// 
 			// lvImages
 			// 
-			this.lvImages.ContextMenu = this.contextMenu1;
+			this.lvImages.ContextMenu = this.ctxImages;
 			this.lvImages.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.lvImages.LargeImageList = this.ImageList;
 			this.lvImages.Location = new System.Drawing.Point(0, 0);
@@ -204,43 +204,43 @@ namespace Cataloguer
 			this.lvImages.ItemDrag += new System.Windows.Forms.ItemDragEventHandler(this.lvImages_ItemDrag);
 			this.lvImages.SelectedIndexChanged += new System.EventHandler(this.lvImages_SelectedIndexChanged);
 			// 
-			// contextMenu1
+			// ctxImages
 			// 
-			this.contextMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																																									this.menuItem2,
-																																									this.menuItem1,
+			this.ctxImages.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+																																									this.mnuRemoveFromCatalogue,
+																																									this.mnuView,
 																																									this.mnuPrintImage,
 																																									this.mnuExportToFolder,
 																																									this.mnuEmail,
 																																									this.mnuPrintLabel});
-			this.contextMenu1.Popup += new System.EventHandler(this.contextMenu1_Popup);
+			this.ctxImages.Popup += new System.EventHandler(this.ctxImages_Popup);
 			// 
-			// menuItem2
+			// mnuRemoveFromCatalogue
 			// 
-			this.menuItem2.Index = 0;
-			this.menuItem2.Text = "&Remove from catalogue";
-			this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click);
+			this.mnuRemoveFromCatalogue.Index = 0;
+			this.mnuRemoveFromCatalogue.Text = "&Remove from catalogue";
+			this.mnuRemoveFromCatalogue.Click += new System.EventHandler(this.mnuRemoveFromCatalogue_Click);
 			// 
-			// menuItem1
+			// mnuView
 			// 
-			this.menuItem1.Index = 1;
-			this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																																							 this.menuItem3,
+			this.mnuView.Index = 1;
+			this.mnuView.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+																																							 this.mnuViewImage,
 																																							 this.mnuSlideShow,
 																																							 this.mnuThumbnailSize});
-			this.menuItem1.Text = "&View";
+			this.mnuView.Text = "&View";
 			// 
-			// menuItem3
+			// mnuViewImage
 			// 
-			this.menuItem3.Index = 0;
-			this.menuItem3.Text = "&View image";
-			this.menuItem3.Click += new System.EventHandler(this.menuItem3_Click);
+			this.mnuViewImage.Index = 0;
+			this.mnuViewImage.Text = "&View image";
+			this.mnuViewImage.Click += new System.EventHandler(this.mnuViewImage_Click);
 			// 
 			// mnuSlideShow
 			// 
 			this.mnuSlideShow.Index = 1;
 			this.mnuSlideShow.Text = "&Slide show";
-			this.mnuSlideShow.Click += new System.EventHandler(this.mnuDetails_Click_1);
+			this.mnuSlideShow.Click += new System.EventHandler(this.mnuSlideShow_Click);
 			// 
 			// mnuThumbnailSize
 			// 
@@ -405,7 +405,7 @@ namespace Cataloguer
 			// 
 			this.panel2.Controls.AddRange(new System.Windows.Forms.Control[] {
 																																				 this.btnSave,
-																																				 this.uiButton1});
+																																				 this.btnCancelChanges});
 			this.panel2.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.panel2.Location = new System.Drawing.Point(0, 298);
 			this.panel2.Name = "panel2";
@@ -423,16 +423,16 @@ namespace Cataloguer
 			this.btnSave.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
 			// 
-			// uiButton1
+			// btnCancelChanges
 			// 
-			this.uiButton1.ImageAlign = DataDynamics.Shared.ImageAlignment.MiddleCenter;
-			this.uiButton1.Location = new System.Drawing.Point(343, 12);
-			this.uiButton1.Name = "uiButton1";
-			this.uiButton1.Size = new System.Drawing.Size(99, 26);
-			this.uiButton1.TabIndex = 7;
-			this.uiButton1.Text = "Cancel";
-			this.uiButton1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			this.uiButton1.Click += new System.EventHandler(this.uiButton1_Click);
+			this.btnCancelChanges.ImageAlign = DataDynamics.Shared.ImageAlignment.MiddleCenter;
+			this.btnCancelChanges.Location = new System.Drawing.Point(343, 12);
+			this.btnCancelChanges.Name = "btnCancelChanges";
+			this.btnCancelChanges.Size = new System.Drawing.Size(99, 26);
+			this.btnCancelChanges.TabIndex = 7;
+			this.btnCancelChanges.Text = "Cancel";
+			this.btnCancelChanges.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+			this.btnCancelChanges.Click += new System.EventHandler(this.btnCancelChanges_Click);
 			// 
 			// cCategory
 			// 
@@ -784,7 +784,7 @@ namespace Cataloguer
 			// ibImageBrowser
 			// 
 			this.ibImageBrowser.BorderStyle = System.Windows.Forms.BorderStyle.None;
-			this.ibImageBrowser.ContextMenu = this.contextMenu1;
+			this.ibImageBrowser.ContextMenu = this.ctxImages;
 			this.ibImageBrowser.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.ibImageBrowser.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
 			this.ibImageBrowser.ItemHeight = 147;
@@ -1046,7 +1046,7 @@ namespace Cataloguer
 			this.btnCancel.Name = "btnCancel";
 			this.btnCancel.TabIndex = 18;
 			this.btnCancel.Text = "Cancel";
-			this.btnCancel.Click += new System.EventHandler(this.button1_Click);
+			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
 			// 
 			// cAnd1
 			// 
@@ -1094,7 +1094,7 @@ namespace Cataloguer
 			// 
 			this.mnuRemoveCategory.Index = 1;
 			this.mnuRemoveCategory.Text = "Re&move from catalogue";
-			this.mnuRemoveCategory.Click += new System.EventHandler(this.menuItem4_Click_1);
+			this.mnuRemoveCategory.Click += new System.EventHandler(this.mnuRemoveCategory_Click);
 			// 
 			// mnuPrintReport
 			// 
@@ -1659,7 +1659,7 @@ namespace Cataloguer
 			((System.ComponentModel.ISupportInitialize)(this.drpRating)).EndInit();
 			this.panel2.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.btnSave)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.uiButton1)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.btnCancelChanges)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.t_mAttribute1)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.dataGrid1)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.t_mAttribute2)).EndInit();

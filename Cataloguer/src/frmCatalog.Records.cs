@@ -48,7 +48,6 @@ namespace Cataloguer
             }
 
             SelectedFile.sAttribute1 = t_sAttribute1.Text;
-            SelectedFile.sAttribute1 = t_sAttribute1.Text;
             SelectedFile.sAttribute2 = t_sAttribute2.Text;
             SelectedFile.sAttribute3 = t_sAttribute3.Text;
             SelectedFile.sAttribute4 = t_sAttribute4.Text;
@@ -73,7 +72,7 @@ namespace Cataloguer
             // Worked out before the two assignments below overwrite the old values. A change in
             // either part counts, so moving a picture from Travel/Beach to Travel/Mountains still
             // reloads the tree.
-            bool CategoryChanged = (string)SelectedFile.Category != cCategory.Text || SelectedFile.SubCategory != cSubCategory.Text;
+            bool CategoryChanged = SelectedFile.Category != cCategory.Text || SelectedFile.SubCategory != cSubCategory.Text;
 
             SelectedFile.Category = cCategory.Text;
             SelectedFile.SubCategory = cSubCategory.Text;
@@ -129,7 +128,6 @@ namespace Cataloguer
                 this.SelectedFile = (File)Catalog.Files[Image];
 
                 t_sAttribute1.Text = SelectedFile.sAttribute1;
-                t_sAttribute1.Text = SelectedFile.sAttribute1;
                 t_sAttribute2.Text = SelectedFile.sAttribute2;
                 t_sAttribute3.Text = SelectedFile.sAttribute3;
                 t_sAttribute4.Text = SelectedFile.sAttribute4;
@@ -163,7 +161,7 @@ namespace Cataloguer
                 
                 drpRating.SelectedIndex = SelectedFile.xAttribute1;
 
-                cCategory.Text = (string)SelectedFile.Category;
+                cCategory.Text = SelectedFile.Category;
                 cSubCategory.Text = SelectedFile.SubCategory;
 
 				// Cleared only after every control is filled, so any change flag raised while
@@ -318,7 +316,7 @@ namespace Cataloguer
         {
             try
             {
-                if ((string)File.Category == FilterCategory + ""
+                if (File.Category == FilterCategory + ""
                     && File.SubCategory == FilterSubCategory + ""
                     || FormMode != FormModes.Capturing)
                 {
@@ -615,7 +613,7 @@ namespace Cataloguer
         /// unsaved edits are discarded. With nothing selected, reading FileName throws, and the
         /// catch reports it.
         /// </summary>
-        private void uiButton1_Click(object sender, System.EventArgs e)
+        private void btnCancelChanges_Click(object sender, System.EventArgs e)
         {
             try
             {
@@ -654,7 +652,7 @@ namespace Cataloguer
         /// <summary>
         /// Starts the slide show.
         /// </summary>
-        private void mnuDetails_Click_1(object sender, System.EventArgs e)
+        private void mnuSlideShow_Click(object sender, System.EventArgs e)
         {
             StartSlideShow();
         }
@@ -910,7 +908,7 @@ namespace Cataloguer
         /// that later saves never write back a removed picture. Afterwards both the lists and the
         /// category tree are rebuilt.
         /// </summary>
-        private void menuItem2_Click(object sender, System.EventArgs e)
+        private void mnuRemoveFromCatalogue_Click(object sender, System.EventArgs e)
         {
             int Count = 0;
 

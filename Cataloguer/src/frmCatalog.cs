@@ -70,7 +70,7 @@ namespace Cataloguer {
     private System.Windows.Forms.Label l_dAttribute2;
     private System.Windows.Forms.Label l_dAttribute1;
     private DataDynamics.SharpUI.Input.UiButton btnSave;
-    private DataDynamics.SharpUI.Input.UiButton uiButton1;
+    private DataDynamics.SharpUI.Input.UiButton btnCancelChanges;
     private DataDynamics.SharpUI.Input.UiNumericEditBox t_mAttribute1;
     private DataDynamics.SharpUI.Input.UiNumericEditBox t_mAttribute2;
     private DataDynamics.SharpUI.Input.UiNumericEditBox t_iAttribute1;
@@ -87,11 +87,11 @@ namespace Cataloguer {
     private System.Windows.Forms.ComboBox cCategory;
     private System.Windows.Forms.ComboBox cSubCategory;
     private System.Windows.Forms.Panel pImages;
-    private System.Windows.Forms.ContextMenu contextMenu1;
-    private System.Windows.Forms.MenuItem menuItem1;
+    private System.Windows.Forms.ContextMenu ctxImages;
+    private System.Windows.Forms.MenuItem mnuView;
     private System.Windows.Forms.Panel panel2;
     private Cataloguer.Components.ImageBrowser ibImageBrowser;
-    private System.Windows.Forms.MenuItem menuItem2;
+    private System.Windows.Forms.MenuItem mnuRemoveFromCatalogue;
     private System.Windows.Forms.Label label3;
     private System.Windows.Forms.Label label4;
     private System.Windows.Forms.Label label5;
@@ -148,7 +148,7 @@ namespace Cataloguer {
     private DataDynamics.SharpUI.Toolbars.Command cmdFindPictures;
     private DataDynamics.SharpUI.Toolbars.Toolbar Catalogue;
     private System.Timers.Timer tReloadTree;
-    private System.Windows.Forms.MenuItem menuItem3;
+    private System.Windows.Forms.MenuItem mnuViewImage;
     private System.Windows.Forms.ContextMenu ctxTree;
     private System.Windows.Forms.MenuItem mnuRefresh;
     private DataDynamics.SharpUI.Toolbars.Command cRefreshCatalogue;
@@ -343,8 +343,8 @@ namespace Cataloguer {
 
 			// The current selection must be read before Nodes.Clear, because clearing the tree
 			// removes the nodes these properties read from.
-			string SCat = SelectedCategory;
-			string ScCat = SelectedSubCategory;
+			string PreviousCategory = SelectedCategory;
+			string PreviousSubCategory = SelectedSubCategory;
 
 			// BeginUpdate and EndUpdate stop the tree from redrawing while it is cleared and
 			// refilled.
@@ -382,7 +382,7 @@ namespace Cataloguer {
 				if (Category == FilterCategory)
 					tvCats.SelectedNode = CatNode;
 				
-				if (SCat == Category)
+				if (PreviousCategory == Category)
 					tvCats.SelectedNode = CatNode;
 
 				cCategory.Items.Add(Category);
@@ -394,7 +394,7 @@ namespace Cataloguer {
 
 					// Both names must match, because the same subcategory name can appear under
 					// more than one category.
-					if ((ScCat == SubCategory) && (SCat == Category))
+					if ((PreviousSubCategory == SubCategory) && (PreviousCategory == Category))
 						tvCats.SelectedNode = SubCatNode;
 
 					if ((SubCategory == FilterSubCategory) && (Category == FilterCategory))
@@ -426,10 +426,10 @@ namespace Cataloguer {
 			if (Category == "Any category") {
 				// The Contains check adds a name only once, even if it is used under several
 				// categories. For example, Portraits under both Family and Friends appears once.
-				foreach(string SubCategory in Catalog.Categories) 
-					foreach(string SubSubCategory in Catalog.SubCategories(SubCategory))
-						if (!cFindSubCategory.Items.Contains(SubSubCategory))
-							cFindSubCategory.Items.Add(SubSubCategory);
+				foreach(string CatName in Catalog.Categories) 
+					foreach(string SubCatName in Catalog.SubCategories(CatName))
+						if (!cFindSubCategory.Items.Contains(SubCatName))
+							cFindSubCategory.Items.Add(SubCatName);
 			}
 		}
 		/// <summary>

@@ -93,14 +93,14 @@ namespace Cataloguer
 			this.components = new System.ComponentModel.Container();
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(frmMain));
 			this.mainMenu1 = new System.Windows.Forms.MainMenu();
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
+			this.mnuFile = new System.Windows.Forms.MenuItem();
 			this.mnuNewCatalog = new System.Windows.Forms.MenuItem();
 			this.mnuOpen = new System.Windows.Forms.MenuItem();
 			this.menuItem11 = new System.Windows.Forms.MenuItem();
-			this.menuItem3 = new System.Windows.Forms.MenuItem();
+			this.mnuExit = new System.Windows.Forms.MenuItem();
 			this.menuItem13 = new System.Windows.Forms.MenuItem();
-			this.menuItem4 = new System.Windows.Forms.MenuItem();
-			this.menuItem8 = new System.Windows.Forms.MenuItem();
+			this.mnuHelp = new System.Windows.Forms.MenuItem();
+			this.mnuHelpContents = new System.Windows.Forms.MenuItem();
 			this.FolderImageList = new System.Windows.Forms.ImageList(this.components);
 			this.mnuImages = new System.Windows.Forms.ContextMenu();
 			this.mnuViewImage = new System.Windows.Forms.MenuItem();
@@ -171,21 +171,21 @@ namespace Cataloguer
 			// mainMenu1
 			// 
 			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-																					  this.menuItem1,
-																					  this.menuItem4});
+																					  this.mnuFile,
+																					  this.mnuHelp});
 			//
-			// menuItem1
+			// mnuFile
 			//
-			this.menuItem1.Index = 0;
-			this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.mnuFile.Index = 0;
+			this.mnuFile.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																					  this.mnuNewCatalog,
 																					  this.mnuOpen,
 																					  this.menuItem11,
-																					  this.menuItem3,
+																					  this.mnuExit,
 																					  this.menuItem13});
-			this.menuItem1.MergeType = System.Windows.Forms.MenuMerge.MergeItems;
-			this.menuItem1.Text = "&File";
-			this.menuItem1.Click += new System.EventHandler(this.menuItem1_Click);
+			this.mnuFile.MergeType = System.Windows.Forms.MenuMerge.MergeItems;
+			this.mnuFile.Text = "&File";
+			this.mnuFile.Click += new System.EventHandler(this.mnuFile_Click);
 			//
 			// mnuNewCatalog
 			//
@@ -207,33 +207,33 @@ namespace Cataloguer
 			this.menuItem11.MergeOrder = 30;
 			this.menuItem11.Text = "-";
 			//
-			// menuItem3
+			// mnuExit
 			//
-			this.menuItem3.Index = 3;
-			this.menuItem3.MergeOrder = 40;
-			this.menuItem3.Text = "E&xit";
-			this.menuItem3.Click += new System.EventHandler(this.menuItem3_Click);
+			this.mnuExit.Index = 3;
+			this.mnuExit.MergeOrder = 40;
+			this.mnuExit.Text = "E&xit";
+			this.mnuExit.Click += new System.EventHandler(this.mnuExit_Click);
 			//
 			// menuItem13
             // 
             this.menuItem13.Index = 4;
 			this.menuItem13.Text = "";
             // 
-			// menuItem4
+			// mnuHelp
 			//
-			this.menuItem4.Index = 1;
-			this.menuItem4.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-                                                                                      this.menuItem8});
-			this.menuItem4.MergeOrder = 100;
-			this.menuItem4.MergeType = System.Windows.Forms.MenuMerge.MergeItems;
-			this.menuItem4.Text = "&Help";
+			this.mnuHelp.Index = 1;
+			this.mnuHelp.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+                                                                                      this.mnuHelpContents});
+			this.mnuHelp.MergeOrder = 100;
+			this.mnuHelp.MergeType = System.Windows.Forms.MenuMerge.MergeItems;
+			this.mnuHelp.Text = "&Help";
 			//
-			// menuItem8
+			// mnuHelpContents
 			//
-			this.menuItem8.Index = 0;
-			this.menuItem8.Shortcut = System.Windows.Forms.Shortcut.F1;
-			this.menuItem8.Text = "&Contents";
-			this.menuItem8.Click += new System.EventHandler(this.menuItem8_Click);
+			this.mnuHelpContents.Index = 0;
+			this.mnuHelpContents.Shortcut = System.Windows.Forms.Shortcut.F1;
+			this.mnuHelpContents.Text = "&Contents";
+			this.mnuHelpContents.Click += new System.EventHandler(this.mnuHelpContents_Click);
 			// 
 			// FolderImageList
 			// 
@@ -253,7 +253,7 @@ namespace Cataloguer
 			// 
 			this.mnuViewImage.Index = 0;
 			this.mnuViewImage.Text = "&View image";
-			this.mnuViewImage.Click += new System.EventHandler(this.menuItem4_Click);
+			this.mnuViewImage.Click += new System.EventHandler(this.mnuViewImage_Click);
 			// 
 			// mnuAddToCatalog
 			// 
@@ -276,7 +276,7 @@ namespace Cataloguer
 			this.menuViewDetail.Index = 0;
 			this.menuViewDetail.RadioCheck = true;
 			this.menuViewDetail.Text = "&Detail";
-			this.menuViewDetail.Click += new System.EventHandler(this.menuItem7_Click);
+			this.menuViewDetail.Click += new System.EventHandler(this.menuViewDetail_Click);
 			// 
 			// mnuViewThumbnail
 			// 
@@ -300,31 +300,31 @@ namespace Cataloguer
 			// 
 			this.mnuXSmall.Index = 0;
 			this.mnuXSmall.Text = "Extra Small";
-			this.mnuXSmall.Click += new System.EventHandler(this.menuItem12_Click);
+			this.mnuXSmall.Click += new System.EventHandler(this.mnuXSmall_Click);
 			// 
 			// mnuSmall
 			// 
 			this.mnuSmall.Index = 1;
 			this.mnuSmall.Text = "Small";
-			this.mnuSmall.Click += new System.EventHandler(this.menuItem10_Click);
+			this.mnuSmall.Click += new System.EventHandler(this.mnuSmall_Click);
 			// 
 			// mnuNormal
 			// 
 			this.mnuNormal.Index = 2;
 			this.mnuNormal.Text = "Normal";
-			this.mnuNormal.Click += new System.EventHandler(this.menuItem9_Click);
+			this.mnuNormal.Click += new System.EventHandler(this.mnuNormal_Click);
 			// 
 			// mnuLarge
 			// 
 			this.mnuLarge.Index = 3;
 			this.mnuLarge.Text = "Large";
-			this.mnuLarge.Click += new System.EventHandler(this.menuItem5_Click);
+			this.mnuLarge.Click += new System.EventHandler(this.mnuLarge_Click);
 			// 
 			// mnuXLarge
 			// 
 			this.mnuXLarge.Index = 4;
 			this.mnuXLarge.Text = "Extra Large";
-			this.mnuXLarge.Click += new System.EventHandler(this.menuItem9_Click_1);
+			this.mnuXLarge.Click += new System.EventHandler(this.mnuXLarge_Click);
 			// 
 			// pLeftPane
 			// 
@@ -372,7 +372,7 @@ namespace Cataloguer
 			this.lFolderImages.Size = new System.Drawing.Size(373, 417);
 			this.lFolderImages.TabIndex = 4;
 			this.lFolderImages.Visible = false;
-			this.lFolderImages.ItemDrag += new System.Windows.Forms.ItemDragEventHandler(this.lFolderImages_MouseMove);
+			this.lFolderImages.ItemDrag += new System.Windows.Forms.ItemDragEventHandler(this.lFolderImages_ItemDrag);
 			this.lFolderImages.SelectedIndexChanged += new System.EventHandler(this.lFolderImages_SelectedIndexChanged);
 			// 
 			// ibImageFiles
@@ -390,7 +390,7 @@ namespace Cataloguer
 			this.ibImageFiles.Size = new System.Drawing.Size(373, 298);
 			this.ibImageFiles.TabIndex = 4;
 			this.ibImageFiles.ThumbNailSize = new System.Drawing.Size(100, 100);
-			this.ibImageFiles.MouseMove += new System.Windows.Forms.MouseEventHandler(this.lFolderImages_MouseMove);
+			this.ibImageFiles.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ibImageFiles_MouseMove);
 			// 
 			// splitter1
 			// 
@@ -429,8 +429,8 @@ namespace Cataloguer
 			this.dirListBox1.Name = "dirListBox1";
 			this.dirListBox1.Size = new System.Drawing.Size(200, 396);
 			this.dirListBox1.TabIndex = 10;
-			this.dirListBox1.Change += new System.EventHandler(this.dirListBox1_SelectedIndexChanged);
-			this.dirListBox1.SelectedIndexChanged += new System.EventHandler(this.dirListBox1_SelectedIndexChanged_1);
+			this.dirListBox1.Change += new System.EventHandler(this.dirListBox1_Change);
+			this.dirListBox1.SelectedIndexChanged += new System.EventHandler(this.dirListBox1_SelectedIndexChanged);
 			// 
 			// driveListBox1
 			// 
@@ -908,8 +908,8 @@ namespace Cataloguer
 
 		//Main menu items and controls
 		private System.Windows.Forms.MainMenu mainMenu1;
-		private System.Windows.Forms.MenuItem menuItem1;
-		private System.Windows.Forms.MenuItem menuItem3;
+		private System.Windows.Forms.MenuItem mnuFile;
+		private System.Windows.Forms.MenuItem mnuExit;
 
 		//Workspace
 		public Workspace Workspace;
@@ -933,8 +933,8 @@ namespace Cataloguer
 		private System.Windows.Forms.MenuItem mnuNewCatalog;
 		private System.Windows.Forms.MenuItem mnuOpen;
 		private System.Windows.Forms.MenuItem menuItem11;
-		private System.Windows.Forms.MenuItem menuItem4;
-		private System.Windows.Forms.MenuItem menuItem8;
+		private System.Windows.Forms.MenuItem mnuHelp;
+		private System.Windows.Forms.MenuItem mnuHelpContents;
 
         private System.Windows.Forms.Panel pTop;
 		private DataDynamics.SharpUI.Input.UiLabel uiLabel1;
@@ -993,7 +993,7 @@ namespace Cataloguer
 		/// Each size handler clears the other four checks by hand to keep one size marked, then
 		/// reloads thumbnails at a side length 22 pixels from its neighbour: 20, 42, 64, 86 or 108.
 		/// </summary>
-		private void menuItem12_Click(object sender, System.EventArgs e)
+		private void mnuXSmall_Click(object sender, System.EventArgs e)
 		{
 			mnuXSmall.Checked = true;
 			mnuSmall.Checked = false;
@@ -1004,7 +1004,7 @@ namespace Cataloguer
 			ResizeFolderImages(20);
 		}
 
-		private void menuItem10_Click(object sender, System.EventArgs e)
+		private void mnuSmall_Click(object sender, System.EventArgs e)
 		{
 			mnuXSmall.Checked = false;
 			mnuSmall.Checked = true;
@@ -1015,7 +1015,7 @@ namespace Cataloguer
 			ResizeFolderImages(42);
 		}
 
-		private void menuItem9_Click(object sender, System.EventArgs e)
+		private void mnuNormal_Click(object sender, System.EventArgs e)
 		{
 			mnuXSmall.Checked = false;
 			mnuSmall.Checked = false;
@@ -1026,7 +1026,7 @@ namespace Cataloguer
 			ResizeFolderImages(64);
 		}
 
-		private void menuItem5_Click(object sender, System.EventArgs e)
+		private void mnuLarge_Click(object sender, System.EventArgs e)
 		{
 			mnuXSmall.Checked = false;
 			mnuSmall.Checked = false;
@@ -1037,7 +1037,7 @@ namespace Cataloguer
 			ResizeFolderImages(86);
 		}
 
-		private void menuItem9_Click_1(object sender, System.EventArgs e)
+		private void mnuXLarge_Click(object sender, System.EventArgs e)
 		{
 			mnuXSmall.Checked = false;
 			mnuSmall.Checked = false;
@@ -1069,11 +1069,11 @@ namespace Cataloguer
 		/// the selected files, but only in detail view; in thumbnail view the ItemDrag handler
 		/// below does the dragging.
 		/// </summary>
-		private void lFolderImages_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void ibImageFiles_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			if(e.Button == MouseButtons.Left)
 			{
-				bool NothingSelected = false;
+				bool SomethingSelected = false;
 
 				// The prefix is written before the view check, so SelectedFileList is reset on
 				// every left-button move even when no drag follows.
@@ -1083,14 +1083,14 @@ namespace Cataloguer
 					return;
 				}
 				
-				NothingSelected = false;
+				SomethingSelected = false;
 				foreach(vbAccelerator.Components.ListBox.EXIFListBoxItem i in ibImageFiles.SelectedItems)
 				{
 					SelectedFileList += i.FileName + "*";
-					NothingSelected = true;
+					SomethingSelected = true;
 				}
 
-				if (NothingSelected == false)
+				if (SomethingSelected == false)
 				{
 					return;
 				}
@@ -1116,20 +1116,20 @@ namespace Cataloguer
 		/// Handles ItemDrag of the thumbnail list, so it runs only when an item is actually
 		/// dragged; each item's Tag holds its full path.
 		/// </summary>
-		private void lFolderImages_MouseMove(object sender, ItemDragEventArgs e)
+		private void lFolderImages_ItemDrag(object sender, ItemDragEventArgs e)
 		{
 
 			SelectedFileList = "frmMain||";
-			bool NothingSelected = false;
+			bool SomethingSelected = false;
 
                 foreach(ListViewItem i in lFolderImages.SelectedItems)
                 {
                     SelectedFileList += i.Tag + "*";
-                    NothingSelected = true;
+                    SomethingSelected = true;
                 }
 
 
-			if (NothingSelected == false)
+			if (SomethingSelected == false)
 			{
 				return;
 			}
@@ -1262,7 +1262,7 @@ namespace Cataloguer
 		{
 		}
 
-		private void menuItem8_Click(object sender, System.EventArgs e)
+		private void mnuHelpContents_Click(object sender, System.EventArgs e)
 		{
             frmHelp oHelp = new frmHelp();
             // The help file is looked up below the Windows system directory, and its table of
@@ -1316,7 +1316,7 @@ namespace Cataloguer
 			oHelp = null;
 		}
 
-		private void dirListBox1_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void dirListBox1_Change(object sender, System.EventArgs e)
 		{
 			// A folder that may not be read is reported, and the loading message cleared.
 			try
@@ -1443,7 +1443,7 @@ namespace Cataloguer
         /// Opens the first selected file of the visible view in a new viewer window; the Bitmap is
         /// read from the path, so a missing or unreadable file throws here.
         /// </summary>
-        private void menuItem4_Click(object sender, System.EventArgs e)
+        private void mnuViewImage_Click(object sender, System.EventArgs e)
         {
             frmViewImage ViewFrm = null;
             if (CurrentView == CurrentViews.ThumbnailView)
@@ -1474,12 +1474,12 @@ namespace Cataloguer
             ViewFrm.Show();
         }
 
-		private void menuItem1_Click(object sender, System.EventArgs e)
+		private void mnuFile_Click(object sender, System.EventArgs e)
 		{
 			
 		}
 
-		private void menuItem3_Click(object sender, System.EventArgs e)
+		private void mnuExit_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
 		}
@@ -1711,7 +1711,7 @@ namespace Cataloguer
             CurrentView = CurrentViews.ThumbnailView;
         }
 
-        private void menuItem7_Click(object sender, System.EventArgs e)
+        private void menuViewDetail_Click(object sender, System.EventArgs e)
         {
             // Only one of the two views that fill pImages is visible at a time; the size submenu
             // is disabled in detail view.
@@ -1793,7 +1793,7 @@ namespace Cataloguer
         }
         #endregion
 
-        private void dirListBox1_SelectedIndexChanged_1(object sender, System.EventArgs e)
+        private void dirListBox1_SelectedIndexChanged(object sender, System.EventArgs e)
         {
         }
 
