@@ -99,7 +99,7 @@ namespace Cataloguer
 				Field f=null;
 				if(cAnd1.Checked && tCrit1.Text != "")
 				{
-					string sCrit2 = tCrit1.Text;
+					string sCrit1 = tCrit1.Text;
 					f = null;
 					// Picks the field whose FriendlyName matches the chosen field name. If nothing
 					// matches, f keeps the last field enumerated.
@@ -111,7 +111,7 @@ namespace Cataloguer
 					
 					// The field builds its own condition from the operator and the criterion text.
 					// A null result adds nothing, and any text is prefixed with "fil_".
-					sFilterStr = f.FilterText(this.cOperator1.Text, sCrit2);
+					sFilterStr = f.FilterText(this.cOperator1.Text, sCrit1);
 						
 					if(sFilterStr != null) { this.Catalog.Filter += " and fil_" + sFilterStr; bFilterSet = true; }
 				}
@@ -244,19 +244,19 @@ namespace Cataloguer
 		{
 			try
 			{
-				string fileLoaction = this.Catalog.CatalogFile + "||";
-				bool hasDownloaded = false;
+				string selectedFileList = this.Catalog.CatalogFile + "||";
+				bool somethingSelected = false;
 				if ( e.Button  == System.Windows.Forms.MouseButtons.Left)
 				{
 					foreach (ListViewItem SelectedPicture in lvImages.SelectedItems)
 					{
-						fileLoaction += SelectedPicture.Tag + "*";
-						hasDownloaded = true;
+						selectedFileList += SelectedPicture.Tag + "*";
+						somethingSelected = true;
 					}
 					// No drag is started when nothing is selected or when the drag uses a button
 					// other than the left one.
-					if(hasDownloaded == false) return;
-					lvImages.DoDragDrop(fileLoaction,DragDropEffects.Copy);
+					if(somethingSelected == false) return;
+					lvImages.DoDragDrop(selectedFileList,DragDropEffects.Copy);
 				}
 			}
 			catch(Exception Ex)

@@ -27,7 +27,7 @@ namespace Cataloguer
 						return;
 					}
 					// The list item's Tag holds the key into Catalog.Files.
-					frmPrint.AddFile((File) Catalog.Files[(string) lvImages.SelectedItems[0].Tag]);
+					frmPrint.AddFile((File) Catalog.Files[lvImages.SelectedItems[0].Tag]);
 				}
 			}
 			else
@@ -86,11 +86,11 @@ namespace Cataloguer
 					}
 				}
 				
-				// fSorted records that a swap happened; passes repeat until one makes no swap.
-				bool fSorted = true;
-				while (fSorted)
+				// fSwapped records that a swap happened; passes repeat until one makes no swap.
+				bool fSwapped = true;
+				while (fSwapped)
 				{
-					fSorted = false;
+					fSwapped = false;
 					for (int index = 0; index < iCount-1; index++)
 					{
 						// Order is category, then subcategory, then sAttribute1.
@@ -99,7 +99,7 @@ namespace Cataloguer
 							File fTemp = fArray[index];
 							fArray[index] = fArray[index+1];
 							fArray[index+1] = fTemp;
-							fSorted = true;
+							fSwapped = true;
 						}
 						else if (string.Compare(fArray[index].Category, fArray[index+1].Category) == 0
 							&& string.Compare(fArray[index].SubCategory, fArray[index+1].SubCategory) > 0 )
@@ -107,7 +107,7 @@ namespace Cataloguer
 							File fTemp = fArray[index];
 							fArray[index] = fArray[index+1];
 							fArray[index+1] = fTemp;
-							fSorted = true;
+							fSwapped = true;
 						}
 						else if (string.Compare(fArray[index].Category, fArray[index+1].Category) == 0
 							&& string.Compare(fArray[index].SubCategory, fArray[index+1].SubCategory) == 0
@@ -116,7 +116,7 @@ namespace Cataloguer
 							File fTemp = fArray[index];
 							fArray[index] = fArray[index+1];
 							fArray[index+1] = fTemp;
-							fSorted = true;
+							fSwapped = true;
 						}
 					}
 				}
