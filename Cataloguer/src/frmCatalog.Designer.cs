@@ -1122,7 +1122,7 @@ namespace Cataloguer
 			// 
 			// helpProvider1
 			// 
-			this.helpProvider1.HelpNamespace = Environment.SystemDirectory.ToString() + "\\NORRALIN\\Cataloguer\\NORRALIN Cataloguer.chm";
+			this.helpProvider1.HelpNamespace = Environment.SystemDirectory + "\\NORRALIN\\Cataloguer\\NORRALIN Cataloguer.chm";
 			// 
 			// uiToolbarManager1
 			// 

@@ -478,7 +478,7 @@ namespace Cataloguer
 			// 
 			// helpProvider1
 			// 
-			this.helpProvider1.HelpNamespace = Environment.SystemDirectory.ToString() + "\\NORRALIN\\Cataloguer\\NORRALIN Cataloguer.chm";
+			this.helpProvider1.HelpNamespace = Environment.SystemDirectory + "\\NORRALIN\\Cataloguer\\NORRALIN Cataloguer.chm";
 			// 
 			// uiToolbarManager1
 			// 
@@ -883,10 +883,6 @@ namespace Cataloguer
 
 		#region Variables and constants
 
-		/// <summary>
-		/// Also used in LoadFolderImages as the width, 200 pixels, of the Location and Column 3
-		/// columns.
-		/// </summary>
 		private const int kSplashUpdateInterval_ms = 200;
 		private const int kMinAmountOfSplashTime_ms = 8000;
 		private static string strFileToOpen = null;
@@ -1264,14 +1260,11 @@ namespace Cataloguer
 
 		private void mnuHelpContents_Click(object sender, System.EventArgs e)
 		{
-            frmHelp oHelp = new frmHelp();
             // The help file is looked up below the Windows system directory, and its table of
             // contents is opened.
-            string helpFilePath = Environment.SystemDirectory.ToString() + "\\NORRALIN\\Cataloguer\\NORRALIN Cataloguer.chm";
+            string helpFilePath = Environment.SystemDirectory + "\\NORRALIN\\Cataloguer\\NORRALIN Cataloguer.chm";
 
             Help.ShowHelp(this, helpFilePath, HelpNavigator.TableOfContents);
-
-			oHelp = null;
 		}
 
 		private void cmNew_Executed(object sender, DataDynamics.SharpUI.Toolbars.ToolbarManagerEventArgs e)
@@ -1309,7 +1302,7 @@ namespace Cataloguer
 		private void cmHelpContents_Executed(object sender, DataDynamics.SharpUI.Toolbars.ToolbarManagerEventArgs e)
 		{
             frmHelp oHelp = new frmHelp();
-            string helpFilePath = Environment.SystemDirectory.ToString() + "\\NORRALIN\\Cataloguer\\NORRALIN Cataloguer.chm";
+            string helpFilePath = Environment.SystemDirectory + "\\NORRALIN\\Cataloguer\\NORRALIN Cataloguer.chm";
 
             Help.ShowHelp(oHelp, helpFilePath, HelpNavigator.TableOfContents);
 
@@ -1625,8 +1618,8 @@ namespace Cataloguer
             IntPtr FolderImageListHandle = FolderImageList.Handle;
 
             lFolderImages.Columns.Add("File", 100, HorizontalAlignment.Left);
-            lFolderImages.Columns.Add("Location", kSplashUpdateInterval_ms, HorizontalAlignment.Left);
-            lFolderImages.Columns.Add("Column 3", kSplashUpdateInterval_ms, HorizontalAlignment.Left);
+            lFolderImages.Columns.Add("Location", 200, HorizontalAlignment.Left);
+            lFolderImages.Columns.Add("Column 3", 200, HorizontalAlignment.Left);
 
             // Patterns run in this order, so thumbnails appear grouped by type: bmp, jpg, jpeg,
             // gif, then png.

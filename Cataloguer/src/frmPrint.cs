@@ -1078,10 +1078,8 @@ namespace Cataloguer
 		/// </summary>
 		private void btnHelp_Click(object sender, System.EventArgs e)
 		{
-			Cataloguer.frmHelp objHelp = new Cataloguer.frmHelp();
-
 			// Display the contents of a Help file
-			Help.ShowHelp(this, System.Environment.SystemDirectory.ToString() + "\\NORRALIN\\Cataloguer\\NORRALIN Cataloguer.chm", "Printing.htm");
+			Help.ShowHelp(this, System.Environment.SystemDirectory + "\\NORRALIN\\Cataloguer\\NORRALIN Cataloguer.chm", "Printing.htm");
 		}
 
 	}
