@@ -102,21 +102,21 @@ namespace Microsoft.DDPatch
 			var uninstall = false;
 
 			// 'install' options.
-			var targetDir = (string)null;
+			string targetDir = null;
 
 			var quiet = false;
 
 			// logging options.
-			var logFile = (string)null;
+			string logFile = null;
 			var logDetails = false;
 			var logProducts = false;
 			var logFiles = false;
 
 			// admin options.
-			var extractManifest = (string)null;
-			var patchPath = (string)null;
-			var resourcePath = (string)null;
-			var adminPath = (string)null;
+			string extractManifest = null;
+			string patchPath = null;
+			string resourcePath = null;
+			string adminPath = null;
 
 
 			foreach (var arg in args)
@@ -288,8 +288,7 @@ namespace Microsoft.DDPatch
 			if (name == null)
 				throw new ArgumentNullException("name");
 
-			var stream = Assembly.GetEntryAssembly().GetManifestResourceStream(name);
-			return stream;
+			return Assembly.GetEntryAssembly().GetManifestResourceStream(name);
 		}
 
 		public static Stream GetCabbedResourceStream(string cabName, string name)

@@ -69,7 +69,6 @@ namespace Microsoft.DDPatch
 				FileMode.Append)))
 			{
 				var manifest = PatchExec.Manifest;
-				var instProducts = Installer.Products;
 
 				foreach (var target in manifest.TargetFiles)
 				{
@@ -140,7 +139,7 @@ namespace Microsoft.DDPatch
 
 		static string GetInstalledComponentLocation(string componentId)
 		{
-			var path = (string)null;
+			string path = null;
 			foreach (var product in Installer.ComponentClients(componentId))
 			{
 				var state = Installer.ComponentState(product, componentId);
@@ -149,7 +148,7 @@ namespace Microsoft.DDPatch
 			}
 
 			if (path != null)
-				if (path.StartsWith("0") == false && !path.EndsWith("\\"))
+				if (!path.StartsWith("0") && !path.EndsWith("\\"))
 				{
 					var pos = path.LastIndexOf('\\') + 1;
 					path = path.Substring(0, pos);

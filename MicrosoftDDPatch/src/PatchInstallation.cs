@@ -148,7 +148,7 @@ namespace Microsoft.DDPatch
             lastPatchedProductName = "";
 
             bool patchedAtLeastOneProduct = false;
-            bool validHotfixFlag = false;
+            bool restartRequired = false;
             int status_total = 0;
 
             foreach (TargetProduct targetProduct in targetProducts)
@@ -193,10 +193,10 @@ namespace Microsoft.DDPatch
 
                     int status = ApplyPatch(mspFile, quiet, logfile);
                     // A restart-required result counts as success so the loops keep going;
-                    // validHotfixFlag restores it at the end.
+                    // restartRequired restores it at the end.
                     if (status == ERROR_SUCCESS_REBOOT_REQUIRED)
                     {
-                        validHotfixFlag = true;
+                        restartRequired = true;
                         status = 0;
                     }
                     // Any other nonzero code becomes the result, and the products after it are not
@@ -217,7 +217,7 @@ namespace Microsoft.DDPatch
 
             if (status_total == 0)
             {
-                if (validHotfixFlag)
+                if (restartRequired)
                     status_total = ERROR_SUCCESS_REBOOT_REQUIRED;
 
                 // If nothing matched, the package is run once unchanged and its code is returned;
@@ -298,7 +298,7 @@ namespace Microsoft.DDPatch
                         try
                         {
                             // The loop stops at the first condition that returns false.
-                            for (int i = 0; i < mutation.Conditions.Length && ok != false ; i++)
+                            for (int i = 0; i < mutation.Conditions.Length && ok; i++)
                             {
                                 string cond = mutation.Conditions[i];
                                 // A condition has the form "Type:Data" and is split only at the
@@ -635,7 +635,7 @@ namespace Microsoft.DDPatch
 
                             // The file-name test is case-insensitive, so "HotFix.exe" also gets
                             // /q.
-                            if (quiet == true && psi.FileName.ToLower(CultureInfo.InvariantCulture).IndexOf("hotfix") >= 0)
+                            if (quiet && psi.FileName.ToLower(CultureInfo.InvariantCulture).IndexOf("hotfix") >= 0)
                             {
                                 // add /q for quiet hotfix uninstall
                                 psi.Arguments = "/q " + psi.Arguments;
