@@ -52,10 +52,10 @@ namespace Cataloguer
 		/// <returns></returns>
 		public Catalog LoadCatalog(string CatalogFile)
         {
-            Catalog ctl = new Catalog(this, CatalogFile);            
-			Add(ctl);
+            Catalog catalog = new Catalog(this, CatalogFile);            
+			Add(catalog);
 			
-			return ctl;
+			return catalog;
 		}
 	}
 

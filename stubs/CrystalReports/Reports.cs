@@ -208,7 +208,7 @@ namespace CrystalDecisions.Windows.Forms
 		}
 
 		/// <summary>A row's height: its picture's or its lines', whichever is taller.</summary>
-		static int Height(Tuple<Image, string[]> row, int lineHeight)
+		static int RowHeight(Tuple<Image, string[]> row, int lineHeight)
 		{
 			return Math.Max(row.Item1 == null ? 0 : PictureSize, row.Item2.Length * lineHeight);
 		}
@@ -226,7 +226,7 @@ namespace CrystalDecisions.Windows.Forms
 			for (; i < rows.Count; i++)
 			{
 				var row = rows[i];
-				var height = Height(row, lineHeight);
+				var height = RowHeight(row, lineHeight);
 				if (y + height > bounds.Bottom && i > first)
 					break;
 				var x = bounds.Left;
@@ -246,7 +246,7 @@ namespace CrystalDecisions.Windows.Forms
 		static Bitmap Render(List<Tuple<Image, string[]>> rows)
 		{
 			var lineHeight = SystemFonts.DefaultFont.Height + 2;
-			var height = rows.Sum(r => Height(r, lineHeight) + 12) + 12;
+			var height = rows.Sum(r => RowHeight(r, lineHeight) + 12) + 12;
 			var bitmap = new Bitmap(640, Math.Max(height, 100));
 			using (var g = Graphics.FromImage(bitmap))
 			{
